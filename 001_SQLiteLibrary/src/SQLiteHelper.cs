@@ -160,7 +160,8 @@ namespace SQLiteLibrary
 			catch (Exception exception)
 			{
 				Trace.WriteLine(exception.ToString());
-				dbConnection.Dispose();
+				if (dbConnection != null)
+					dbConnection.Dispose();
 				dbConnection = null;
 				throw;
 			}
