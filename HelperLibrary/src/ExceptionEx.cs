@@ -2,10 +2,18 @@ using System;
 using System.Reflection;
 using System.Text;
 
-namespace GlobalTAPI
+namespace HelperLibrary
 {
-	internal static class ExceptionEx
+	public static class ExceptionEx
 	{
+		/// <summary>
+		/// The whole chain of an exception and its inner exceptions as text.
+		/// </summary>
+		public static string ToStringRecursive(Exception ex)
+		{
+			return PrintExceptionRec(ex);
+		}
+
 		/// <summary>
 		/// Never throws: any failure yields whatever text was gathered so far, trimmed.
 		/// </summary>
