@@ -151,7 +151,11 @@ namespace JalvoBex
         National,
         International,
         RFC3966,
-        E164
+        E164,
+        AsIs = None,
+        DefaultNoCode = Default,
+        NationalCode = National,
+        CountryCode = International
     }
 
     /// <summary>
@@ -223,8 +227,12 @@ namespace JalvoBex
         UpdateStatus,
         Age,
         WaitTime,
+        Priority, AutoLocationName, RFCodeLocationUpdated, PreviousAutoLocationName, PanicDetected, MotionDetected,
+        RFCodeMotionDetected, RFCodePanicDetected, EmailAddress, FirstNameLastName, ImageSys, LocationName, Position,
+        ReturningDate, ReturningTime, StaticComment, StatusLocationName, StatusName, ContactSkypeUsername, SkypeStatusSys,
+        PhoneStatus, SignatureSys, RollCallStatus, RollCallTimestamp, LocationType, RFCodeSys, ContactSys,
         /// <summary>
-        /// COUNT is the last member and equals the number of columns before it (29); add new
+        /// COUNT is the last member and equals the number of columns before it (56); add new
         /// columns above it so the count stays right.
         /// </summary>
         COUNT
@@ -236,7 +244,9 @@ namespace JalvoBex
     public enum SynchronizationInterface
     {
         Outlook,
-        GroupWise
+        GroupWise,
+        Internal,
+        NoSychronization
     }
 
     /// <summary>
@@ -301,7 +311,8 @@ namespace JalvoBex
         Staff = 1,
         Guest = 2,
         Patient = 4,
-        All = Staff | Guest | Patient
+        All = Staff | Guest | Patient,
+        None = 0, OneClickActive = 8, PastClickActive = 16, Healthcare = 32
     }
 
     /// <summary>
@@ -315,7 +326,8 @@ namespace JalvoBex
         /// </summary>
         Staff = 1,
         Guest,
-        Patient
+        Patient,
+        Client, Employee, ADM
     }
 
     /// <summary>

@@ -201,7 +201,7 @@ namespace JalvoBex
         /// <summary>
         /// GTM developer key.
         /// </summary>
-        string GTMEvtaRioDeveloperKey { get; set; }
+        string GTMEIOBoardDeveloperKey { get; set; }
         /// <summary>
         /// GTM Key.
         /// </summary>

@@ -287,16 +287,16 @@ namespace JalvoBex
                 case SettingValueTypes.BoardDockPositions:
                     // Enum settings accept either the enum value or its display name; spaces are
                     // removed first, so "Top Left" parses as TopLeft.
-                    if (value is String) value = (GlobalLibrary.BoardDockPositions)Enum.Parse(typeof(GlobalLibrary.BoardDockPositions), Convert.ToString(value).Replace(" ", String.Empty));
-                    return ((int)((GlobalLibrary.BoardDockPositions)value)).ToString();
+                    if (value is String) value = (BoardDockPositions)Enum.Parse(typeof(BoardDockPositions), Convert.ToString(value).Replace(" ", String.Empty));
+                    return ((int)((BoardDockPositions)value)).ToString();
 
                 case SettingValueTypes.ScheduleViewTypes:
-                    if (value is String) value = (GlobalLibrary.ScheduleViewTypes)Enum.Parse(typeof(GlobalLibrary.ScheduleViewTypes), Convert.ToString(value).Replace(" ", String.Empty));
-                    return ((int)((GlobalLibrary.ScheduleViewTypes)value)).ToString();
+                    if (value is String) value = (ScheduleViewTypes)Enum.Parse(typeof(ScheduleViewTypes), Convert.ToString(value).Replace(" ", String.Empty));
+                    return ((int)((ScheduleViewTypes)value)).ToString();
 
                 case SettingValueTypes.LeftMouseClickFunctions:
-                    if (value is String) value = (GlobalLibrary.LeftMouseClickFunctions)Enum.Parse(typeof(GlobalLibrary.LeftMouseClickFunctions), Convert.ToString(value).Replace(" ", String.Empty));
-                    return ((int)((GlobalLibrary.LeftMouseClickFunctions)value)).ToString();
+                    if (value is String) value = (LeftMouseClickFunctions)Enum.Parse(typeof(LeftMouseClickFunctions), Convert.ToString(value).Replace(" ", String.Empty));
+                    return ((int)((LeftMouseClickFunctions)value)).ToString();
 
                 case SettingValueTypes.GuestPopupNotificationMode:
                     if (value is String) value = (GuestPopupNotificationMode)Enum.Parse(typeof(GuestPopupNotificationMode), Convert.ToString(value).Replace(" ", String.Empty));
@@ -329,20 +329,20 @@ namespace JalvoBex
                     return ((int)value).ToString();
 
                 case SettingValueTypes.ButtonFormatTypes:
-                    if (value is String) value = (GlobalLibrary.ButtonFormatTypes)Enum.Parse(typeof(GlobalLibrary.ButtonFormatTypes), Convert.ToString(value).Replace(" ", String.Empty));
-                    return ((int)((GlobalLibrary.ButtonFormatTypes)value)).ToString();
+                    if (value is String) value = (ButtonFormatTypes)Enum.Parse(typeof(ButtonFormatTypes), Convert.ToString(value).Replace(" ", String.Empty));
+                    return ((int)((ButtonFormatTypes)value)).ToString();
 
                 case SettingValueTypes.SynchronizationInterface:
-                    if (value is String) value = (GlobalLibrary.SynchronizationInterface)Enum.Parse(typeof(GlobalLibrary.SynchronizationInterface), Convert.ToString(value).Replace(" ", String.Empty));
-                    return ((int)((GlobalLibrary.SynchronizationInterface)value)).ToString();
+                    if (value is String) value = (SynchronizationInterface)Enum.Parse(typeof(SynchronizationInterface), Convert.ToString(value).Replace(" ", String.Empty));
+                    return ((int)((SynchronizationInterface)value)).ToString();
 
                 case SettingValueTypes.NoteTypes:
-                    if (value is String) value = (GlobalLibrary.NoteTypes)Enum.Parse(typeof(GlobalLibrary.NoteTypes), Convert.ToString(value).Replace(" ", String.Empty));
-                    return ((int)((GlobalLibrary.NoteTypes)value)).ToString();
+                    if (value is String) value = (NoteTypes)Enum.Parse(typeof(NoteTypes), Convert.ToString(value).Replace(" ", String.Empty));
+                    return ((int)((NoteTypes)value)).ToString();
 
 				case SettingValueTypes.ExitButtonOptions:
-					if (value is String) value = (GlobalLibrary.ExitButtonOptions)Enum.Parse(typeof(GlobalLibrary.ExitButtonOptions), Convert.ToString(value).Replace(" ", String.Empty));
-					return ((int)((GlobalLibrary.ExitButtonOptions)value)).ToString();
+					if (value is String) value = (ExitButtonOptions)Enum.Parse(typeof(ExitButtonOptions), Convert.ToString(value).Replace(" ", String.Empty));
+					return ((int)((ExitButtonOptions)value)).ToString();
 				
 				case SettingValueTypes.MiniViewBackgroundColorOptions:
 					if (value is String) value = (GlobalLibrary.MiniViewBackgroundColorOptions)Enum.Parse(typeof(GlobalLibrary.MiniViewBackgroundColorOptions), Convert.ToString(value).Replace(" ", String.Empty));
@@ -465,13 +465,13 @@ namespace JalvoBex
                         return new Point(Convert.ToInt32(p[0]), Convert.ToInt32(p[1]));
 
                     case SettingValueTypes.ScheduleViewTypes:
-                        return ParseEnum<GlobalLibrary.ScheduleViewTypes>(value);
+                        return ParseEnum<ScheduleViewTypes>(value);
 
                     case SettingValueTypes.BoardDockPositions:
-                        return ParseEnum<GlobalLibrary.BoardDockPositions>(value);
+                        return ParseEnum<BoardDockPositions>(value);
 
                     case SettingValueTypes.LeftMouseClickFunctions:
-                        return ParseEnum<GlobalLibrary.LeftMouseClickFunctions>(value);
+                        return ParseEnum<LeftMouseClickFunctions>(value);
 
                     case SettingValueTypes.GuestPopupNotificationMode:
                         return ParseEnum<GuestPopupNotificationMode>(value);
@@ -502,16 +502,16 @@ namespace JalvoBex
                         return Convert.ToInt32(value);
 
                     case SettingValueTypes.ButtonFormatTypes:
-                        return ParseEnum<GlobalLibrary.ButtonFormatTypes>(value);
+                        return ParseEnum<ButtonFormatTypes>(value);
 
                     case SettingValueTypes.SynchronizationInterface:
-                        return ParseEnum<GlobalLibrary.SynchronizationInterface>(value);
+                        return ParseEnum<SynchronizationInterface>(value);
 
                     case SettingValueTypes.NoteTypes:
-                        return ParseEnum<GlobalLibrary.NoteTypes>(value);
+                        return ParseEnum<NoteTypes>(value);
 
                     case SettingValueTypes.ExitButtonOptions:
-                        return ParseEnum<GlobalLibrary.ExitButtonOptions>(value);
+                        return ParseEnum<ExitButtonOptions>(value);
 
 					case SettingValueTypes.MiniViewBackgroundColorOptions:
 						return ParseEnum<GlobalLibrary.MiniViewBackgroundColorOptions>(value);
@@ -730,7 +730,7 @@ namespace JalvoBex
             {
                 // Position j is cast straight to StandardColumns, so the flag order must match the
                 // enum's numeric values.
-                GlobalLibrary.StandardColumns scol = (GlobalLibrary.StandardColumns)j;
+                StandardColumns scol = (StandardColumns)j;
                 if (ar[j])
                     sb.Append(sb.Length == 0 ? scol.ToString() : ", " + scol.ToString());
             }
@@ -790,11 +790,11 @@ namespace JalvoBex
             string s;
             bool[] ar = new bool[42];
             StringBuilder sb = new StringBuilder();
-            GlobalLibrary.StandardColumns stdCol;
+            StandardColumns stdCol;
 
             foreach (string column in Convert.ToString(value).Split(new string[] { Separator }, StringSplitOptions.RemoveEmptyEntries))
             {
-                stdCol = (GlobalLibrary.StandardColumns)Enum.Parse(typeof(GlobalLibrary.StandardColumns), column.Trim());
+                stdCol = (StandardColumns)Enum.Parse(typeof(StandardColumns), column.Trim());
                 if ((int)stdCol >= 0 && (int)stdCol < ar.Length)
                     ar[(int)stdCol] = true;
             }

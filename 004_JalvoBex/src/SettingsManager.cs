@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using EBLP;
 
 using GlobalLibrary;
 
@@ -2368,9 +2367,9 @@ namespace JalvoBex {
 					return CustomColumnsSize[cIdx].Value;
 				}
 			}
-			public int GetStandardColumnsSize(GlobalLibrary.StandardColumns col) {
+			public int GetStandardColumnsSize(StandardColumns col) {
 				int r = StandardColumnsSize[(int)col];
-				if(col == GlobalLibrary.StandardColumns.Priority && r == 100) r = 30;
+				if(col == StandardColumns.Priority && r == 100) r = 30;
 				return r;
 			}
 			public void SetStandardColumnsSize(JalvoBex.BasicData.BDCustomColumns col, int value) {
@@ -2392,7 +2391,7 @@ namespace JalvoBex {
 					CustomColumnsSize = s;
 				}
 			}
-			public void SetStandardColumnsSize(GlobalLibrary.StandardColumns col, int value) {
+			public void SetStandardColumnsSize(StandardColumns col, int value) {
 				if(GetStandardColumnsSize(col) != value) {
 					int[] s = StandardColumnsSize;
 					s[(int)col] = value;
@@ -2409,7 +2408,7 @@ namespace JalvoBex {
 					return CustomColumnsDisplayIndex[cIdx].Value;
 				}
 			}
-			public int GetStandardColumnsDisplayIndex(GlobalLibrary.StandardColumns col) {
+			public int GetStandardColumnsDisplayIndex(StandardColumns col) {
 				return StandardColumnsDisplayIndex[(int)col];
 			}
 			public void SetStandardColumnsDisplayIndex(JalvoBex.BasicData.BDCustomColumns col, int value) {
@@ -2442,7 +2441,7 @@ namespace JalvoBex {
 				StandardColumnsDisplayIndex = st;
 				CustomColumnsDisplayIndex = s;
 			}
-			public void SetStandardColumnsDisplayIndex(GlobalLibrary.StandardColumns col, int value) {
+			public void SetStandardColumnsDisplayIndex(StandardColumns col, int value) {
 				if(GetStandardColumnsDisplayIndex(col) != value) {
 					int[] s = StandardColumnsDisplayIndex;
 					s[(int)col] = value;
@@ -2459,7 +2458,7 @@ namespace JalvoBex {
 					return CustomColumnsVisible[cIdx].Value;
 				}
 			}
-			public bool GetStandardColumnsVisible(GlobalLibrary.StandardColumns col) {
+			public bool GetStandardColumnsVisible(StandardColumns col) {
 				string columnName = col.ToString();
 				ArrayList<string> list = new ArrayList<string>();
 				list.AddRange(StandardColumnsVisible.Split(new char[] { ',', ';', ' ' }, StringSplitOptions.RemoveEmptyEntries));
@@ -2487,7 +2486,7 @@ namespace JalvoBex {
 					CustomColumnsVisible = s;
 				}
 			}
-			public void SetStandardColumnsVisible(GlobalLibrary.StandardColumns col, bool value) {
+			public void SetStandardColumnsVisible(StandardColumns col, bool value) {
 				string columnName = col.ToString();
 				ArrayList<string> list = new ArrayList<string>();
 				list.AddRange(StandardColumnsVisible.Split(new char[] { ',', ';', ' ' }, StringSplitOptions.RemoveEmptyEntries));

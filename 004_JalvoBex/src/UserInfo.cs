@@ -9,7 +9,6 @@ namespace JalvoBex {
   using JalvoBex.BasicData;
   using JalvoBex.DataAccess;
   using JalvoBex.Items;
-  using JalvoBex.Dialogs;
 
   using HelperLibrary;
   using GlobalLibrary;

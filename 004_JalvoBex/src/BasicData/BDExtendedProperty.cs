@@ -1,6 +1,5 @@
 using System;
 using JalvoBex.DataAccess;
-using JalvoBex.Utilities;
 using System.Data;
 using HelperLibrary;
 using System.Collections;

@@ -1,5 +1,4 @@
 using System;
-using JalvoBex.Definitions;
 
 namespace JalvoBex.BasicData {
 

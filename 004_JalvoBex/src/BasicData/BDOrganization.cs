@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using JalvoBex.Definitions;
 
 namespace JalvoBex.BasicData {
     public class BDOrganization : IBasicData {

@@ -1,4 +1,3 @@
-using JalvoBex.Definitions;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using HelperLibrary;
+using BDImage = JalvoBex.BasicData.BDImages;
 
 namespace JalvoBex.BasicData
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using GlobalLibrary;
 using System.Data.SqlClient;
 using HelperLibrary;
-using EBLP.ModuleInteraction;
-using EBLP.ClientModules;
 using JalvoBex.BasicData;
 
 namespace JalvoBex.DataAccess
@@ -848,13 +846,13 @@ namespace JalvoBex.DataAccess
                 if (unFormatted.StartsWith("00"))
                 {
                     unFormatted = "+" + unFormatted.Substring(2);
-                    number = util.Parse(unFormatted);
+                    number = util.Parse(unFormatted, null);
                 }
                 else
                 {
                     // Any other number is parsed as typed, with no default region; a number
                     // without "+" will usually fail and drop to the catch, returning the input.
-                    number = util.Parse(str);
+                    number = util.Parse(str, null);
                 }
                 switch (format)
                 {

@@ -1,7 +1,5 @@
 using GlobalLibrary;
 using HelperLibrary;
-using EBLP.ModuleInteraction;
-using EBLP.ClientModules;
 using JalvoBex.BasicData;
 
 namespace JalvoBex.DataAccess

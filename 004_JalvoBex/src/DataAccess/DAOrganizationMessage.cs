@@ -1,5 +1,4 @@
 using JalvoBex.BasicData;
-using DataTools;
 using HelperLibrary;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
 using JalvoBex.BasicData;
-using DataTools;
 
 namespace JalvoBex.DataAccess
 {

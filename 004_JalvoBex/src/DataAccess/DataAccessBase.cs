@@ -74,7 +74,7 @@ namespace JalvoBex.DataAccess
                 // The folder name is the Base64 text of the user sys, upper-cased, so each user
                 // gets a separate cache folder. With no user the sys defaults to 0, but both cache
                 // methods return early when UserSys is null.
-                return string.Format("{0}\\Cache\\{1}", GlobalLibrary.Global.AppDataPath, Convert.ToBase64String(Encoding.UTF8.GetBytes(Convert.ToString(this.UserSys.GetValueOrDefault()))).ToUpper());
+                return string.Format("{0}\\Cache\\{1}", Globals.AppDataPath, Convert.ToBase64String(Encoding.UTF8.GetBytes(Convert.ToString(this.UserSys.GetValueOrDefault()))).ToUpper());
             }
         }
 

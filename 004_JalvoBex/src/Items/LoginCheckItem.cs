@@ -193,6 +193,11 @@ namespace JalvoBex.Items
             set { intranet = value ? 1 : 0; }
         }
 
+        public int InStatusSys
+        {
+            get { return inStatusSys; }
+        }
+
         public int InterfaceSys
         {
             get { return interfaceSys; }

@@ -1,0 +1,67 @@
+namespace JalvoBex
+{
+    /// <summary>
+    /// The value types of settings, custom columns and data type formats. The numbers are the
+    /// server's value-type ids (SettingValueTypeSys), so members keep their places. Undefined is
+    /// an item with no type yet; UNKNOWN stands for an id this list does not hold.
+    /// </summary>
+    public enum SettingValueTypes
+    {
+        UNKNOWN = -1,
+        Undefined = 0,
+        String = 1,
+        Int,
+        Bool,
+        DateTime,
+        Date,
+        Time,
+        Long,
+        Double,
+        TimeSpan,
+        Color,
+        Font,
+        FontName,
+        FontStyle,
+        Size,
+        Point,
+        FormWindowState,
+        Users,
+        MobileCarriers,
+        ColumnCustomOptions,
+        UserTypes,
+        RFCodeTags,
+        WorkItemStatus,
+        RollCallStatus,
+        FileViewer,
+        Statuses,
+        StatusesWithAll,
+        StatusesWithPrevious,
+        StatusesWithPreviousandCurrent,
+        StatusTypes,
+        Groups,
+        GroupsWithAllandMyFriends,
+        Locations,
+        Filters,
+        Calendars,
+        DefaultViews,
+        BoardDockPositions,
+        ScheduleViewTypes,
+        LeftMouseClickFunctions,
+        GuestPopupNotificationMode,
+        ButtonFormatTypes,
+        SynchronizationInterface,
+        NoteTypes,
+        ExitButtonOptions,
+        MiniViewBackgroundColorOptions,
+        CallHistoryDirectionOptions,
+        StandardViewColumns,
+        GuestViewColumns,
+        ResourceViewColumns,
+        WorkListViewColumns,
+        ToolbarButtons,
+        ToolbarShowHideButtons,
+        Dictionary_int_bool,
+        Dictionary_int_int,
+        TAPIProviders
+    }
+}
