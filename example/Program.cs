@@ -15,6 +15,7 @@ namespace Example
 			Directory.CreateDirectory(folder);
 
 			TelephonyLogDemo.Run(folder);
+			BoardDemo.Run(folder);
 			return 0;
 		}
 	}
