@@ -15,6 +15,7 @@ namespace Example
 			Directory.CreateDirectory(folder);
 
 			TelephonyLogDemo.Run(folder);
+			TelephonyDemo.Run(folder);
 			return 0;
 		}
 	}

@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.Text;
 using System.Threading;
 using JulMar.Atapi;
+using HelperLibrary;
 
 using System.Timers;
 using GlobalTAPICommon;
@@ -775,7 +776,7 @@ namespace GlobalTAPI
                         AddressStatusChangedEventArgs TAPIEvent = new AddressStatusChangedEventArgs(
                             call.Id, tempAddress.Address, GlobalTAPICommon.Enums.AddressStatusChangeType.CallState,
                             true, isCaller, remotePartyName,
-                            call.CallOrigin, call.CallReason, call.CallState,
+                            (GlobalTAPICommon.Enums.CallOrigins)call.CallOrigin, (GlobalTAPICommon.Enums.CallReasons)call.CallReason, (GlobalTAPICommon.Enums.CallState)call.CallState,
                             call.CallerId, call.CallerName, call.CalledId, call.CalledName,
                             GetCallCount(call));
 
@@ -796,7 +797,7 @@ namespace GlobalTAPI
                         AddressStatusChangedEventArgs TAPIEvent = new AddressStatusChangedEventArgs(
                             call.Id, tempAddress.Address, GlobalTAPICommon.Enums.AddressStatusChangeType.CallState,
                             true, isCaller, remotePartyName,
-                            call.CallOrigin, call.CallReason, call.CallState,
+                            (GlobalTAPICommon.Enums.CallOrigins)call.CallOrigin, (GlobalTAPICommon.Enums.CallReasons)call.CallReason, (GlobalTAPICommon.Enums.CallState)call.CallState,
                             call.CallerId, call.CallerName, call.CalledId, call.CalledName,
                             GetCallCount(call));
 
@@ -819,7 +820,7 @@ namespace GlobalTAPI
                     AddressStatusChangedEventArgs TAPIEvent = new AddressStatusChangedEventArgs(
                             call.Id, tempAddress.Address, GlobalTAPICommon.Enums.AddressStatusChangeType.CallState,
                             false, isCaller, remotePartyName,
-                            call.CallOrigin, call.CallReason, call.CallState,
+                            (GlobalTAPICommon.Enums.CallOrigins)call.CallOrigin, (GlobalTAPICommon.Enums.CallReasons)call.CallReason, (GlobalTAPICommon.Enums.CallState)call.CallState,
                             call.CallerId, call.CallerName, call.CalledId, call.CalledName,
                             GetCallCount(call));
 
@@ -848,7 +849,7 @@ namespace GlobalTAPI
                         AddressStatusChangedEventArgs TAPIEvent = new AddressStatusChangedEventArgs(
                             Addresses.AddressesStatus[tempAddress.Address].Call.Id, tempAddress.Address, GlobalTAPICommon.Enums.AddressStatusChangeType.CallState,
                             false, Addresses.AddressesStatus[tempAddress.Address].IsCaller, Addresses.AddressesStatus[tempAddress.Address].RemotePartyName,
-                            Addresses.AddressesStatus[tempAddress.Address].Call.CallOrigin, Addresses.AddressesStatus[tempAddress.Address].Call.CallReason, Addresses.AddressesStatus[tempAddress.Address].Call.CallState,
+                            (GlobalTAPICommon.Enums.CallOrigins)Addresses.AddressesStatus[tempAddress.Address].Call.CallOrigin, (GlobalTAPICommon.Enums.CallReasons)Addresses.AddressesStatus[tempAddress.Address].Call.CallReason, (GlobalTAPICommon.Enums.CallState)Addresses.AddressesStatus[tempAddress.Address].Call.CallState,
                             Addresses.AddressesStatus[tempAddress.Address].Call.CallerId, Addresses.AddressesStatus[tempAddress.Address].Call.CallerName, Addresses.AddressesStatus[tempAddress.Address].Call.CalledId, Addresses.AddressesStatus[tempAddress.Address].Call.CalledName,
                             GetCallCount(call));
 
@@ -893,7 +894,7 @@ namespace GlobalTAPI
                             AddressStatusChangedEventArgs TAPIEvent = new AddressStatusChangedEventArgs(
                                 tempAddress.Calls[i].Id, tempAddress.Address, GlobalTAPICommon.Enums.AddressStatusChangeType.CallState,
                                 true, isCaller, remotePartyName,
-                                tempAddress.Calls[i].CallOrigin, tempAddress.Calls[i].CallReason, tempAddress.Calls[i].CallState,
+                                (GlobalTAPICommon.Enums.CallOrigins)tempAddress.Calls[i].CallOrigin, (GlobalTAPICommon.Enums.CallReasons)tempAddress.Calls[i].CallReason, (GlobalTAPICommon.Enums.CallState)tempAddress.Calls[i].CallState,
                                 tempAddress.Calls[i].CallerId, tempAddress.Calls[i].CallerName, tempAddress.Calls[i].CalledId, tempAddress.Calls[i].CalledName,
                                 GetCallCount(currentCall, tempAddress.Address));
 
@@ -914,7 +915,7 @@ namespace GlobalTAPI
                             AddressStatusChangedEventArgs TAPIEvent = new AddressStatusChangedEventArgs(
                                 tempAddress.Calls[i].Id, tempAddress.Address, GlobalTAPICommon.Enums.AddressStatusChangeType.CallState,
                                 true, isCaller, remotePartyName,
-                                tempAddress.Calls[i].CallOrigin, tempAddress.Calls[i].CallReason, tempAddress.Calls[i].CallState,
+                                (GlobalTAPICommon.Enums.CallOrigins)tempAddress.Calls[i].CallOrigin, (GlobalTAPICommon.Enums.CallReasons)tempAddress.Calls[i].CallReason, (GlobalTAPICommon.Enums.CallState)tempAddress.Calls[i].CallState,
                                 tempAddress.Calls[i].CallerId, tempAddress.Calls[i].CallerName, tempAddress.Calls[i].CalledId, tempAddress.Calls[i].CalledName,
                                 GetCallCount(currentCall, tempAddress.Address));
 
@@ -935,7 +936,7 @@ namespace GlobalTAPI
                         AddressStatusChangedEventArgs TAPIEvent = new AddressStatusChangedEventArgs(
                             tempAddress.Calls[i].Id, tempAddress.Address, GlobalTAPICommon.Enums.AddressStatusChangeType.CallState,
                             false, isCaller, remotePartyName,
-                            tempAddress.Calls[i].CallOrigin, tempAddress.Calls[i].CallReason, tempAddress.Calls[i].CallState,
+                            (GlobalTAPICommon.Enums.CallOrigins)tempAddress.Calls[i].CallOrigin, (GlobalTAPICommon.Enums.CallReasons)tempAddress.Calls[i].CallReason, (GlobalTAPICommon.Enums.CallState)tempAddress.Calls[i].CallState,
                             tempAddress.Calls[i].CallerId, tempAddress.Calls[i].CallerName, tempAddress.Calls[i].CalledId, tempAddress.Calls[i].CalledName,
                             GetCallCount(currentCall, tempAddress.Address));
 
@@ -963,7 +964,7 @@ namespace GlobalTAPI
                     AddressStatusChangedEventArgs TAPIEvent = new AddressStatusChangedEventArgs(
                         Addresses.AddressesStatus[tempAddress.Address].Call.Id, tempAddress.Address, GlobalTAPICommon.Enums.AddressStatusChangeType.CallState,
                         false, Addresses.AddressesStatus[tempAddress.Address].IsCaller, Addresses.AddressesStatus[tempAddress.Address].RemotePartyName,
-                        Addresses.AddressesStatus[tempAddress.Address].Call.CallOrigin, Addresses.AddressesStatus[tempAddress.Address].Call.CallReason, Addresses.AddressesStatus[tempAddress.Address].Call.CallState,
+                        (GlobalTAPICommon.Enums.CallOrigins)Addresses.AddressesStatus[tempAddress.Address].Call.CallOrigin, (GlobalTAPICommon.Enums.CallReasons)Addresses.AddressesStatus[tempAddress.Address].Call.CallReason, (GlobalTAPICommon.Enums.CallState)Addresses.AddressesStatus[tempAddress.Address].Call.CallState,
                         Addresses.AddressesStatus[tempAddress.Address].Call.CallerId, Addresses.AddressesStatus[tempAddress.Address].Call.CallerName, Addresses.AddressesStatus[tempAddress.Address].Call.CalledId, Addresses.AddressesStatus[tempAddress.Address].Call.CalledName,
                         GetCallCount(Addresses.AddressesStatus[tempAddress.Address].Call, tempAddress.Address));
 
@@ -1769,7 +1770,7 @@ namespace GlobalTAPI
                     TapiCall call = tapiCalls[0];
 
                     NewCallEventArgsClass obj = new NewCallEventArgsClass(call.Id, call.CallerId, call.CallerName, call.CalledId, call.CalledName,
-                        call.CallOrigin, call.CallReason, call.CallState, call.Privilege,
+                        (GlobalTAPICommon.Enums.CallOrigins)call.CallOrigin, (GlobalTAPICommon.Enums.CallReasons)call.CallReason, (GlobalTAPICommon.Enums.CallState)call.CallState, (GlobalTAPICommon.Enums.Privilege)Enum.Parse(typeof(GlobalTAPICommon.Enums.Privilege), call.Privilege.ToString()),
                         CreateCallCapability(call.Features), call.Address.Address,
                         GetCallCount(providerName, extension));
 
@@ -1818,10 +1819,10 @@ namespace GlobalTAPI
                 CallerName = e.Call.CallerName,
                 CalledId = e.Call.CalledId,
                 CalledName = e.Call.CalledName,
-                CallOrigin = e.Call.CallOrigin,
-                CallReason = e.Call.CallReason,
-                CallState = e.CallState,
-                OldState = e.OldCallState,
+                CallOrigin = (GlobalTAPICommon.Enums.CallOrigins)e.Call.CallOrigin,
+                CallReason = (GlobalTAPICommon.Enums.CallReasons)e.Call.CallReason,
+                CallState = (GlobalTAPICommon.Enums.CallState)e.CallState,
+                OldState = (GlobalTAPICommon.Enums.CallState)e.OldCallState,
                 CallFeatures = CreateCallCapability(e.Call.Features),
                 Address = e.Call.Address.Address,
                 CallCount = callCount
@@ -1837,10 +1838,10 @@ namespace GlobalTAPI
                 CallerName = e.Call.CallerName,
                 CalledId = e.Call.CalledId,
                 CalledName = e.Call.CalledName,
-                CallOrigin = e.Call.CallOrigin,
-                CallReason = e.Call.CallReason,
-                CallState = e.Call.CallState,
-                Privilege = e.Privilege,
+                CallOrigin = (GlobalTAPICommon.Enums.CallOrigins)e.Call.CallOrigin,
+                CallReason = (GlobalTAPICommon.Enums.CallReasons)e.Call.CallReason,
+                CallState = (GlobalTAPICommon.Enums.CallState)e.Call.CallState,
+                Privilege = (GlobalTAPICommon.Enums.Privilege)Enum.Parse(typeof(GlobalTAPICommon.Enums.Privilege), e.Privilege.ToString()),
                 CallFeatures = CreateCallCapability(e.Call.Features),
                 Address = e.Call.Address.Address,
                 CallCount = callCount

@@ -11,7 +11,8 @@ namespace GlobalTAPICommon.Enums
 		/// </summary>
 		NoChange = 0,
 		StatusChanged = 1 << 0,
-		RemotePartyChanged = 1 << 1
+		RemotePartyChanged = 1 << 1,
+		CallState = 1 << 2
 		
 	}
 }

@@ -9,6 +9,8 @@ namespace GlobalTAPICommon.Enums
     /// None is 1, not 0, so default(TapiActionType) is the unnamed value 0 and not None.
     /// </summary>
     None = 1,
+    Initializing, RegisteringTAPI, UpdatingCallStateChanged, DialingCall, RejectingCall, AnsweringCall, AcceptingCall,
+    HoldingCall, UnholdCall, TransferCall, Synchronization, GetCallCount, GetCallStates,
     Initialize = 26,
     Register = 27,
     Dial = 28,
@@ -33,6 +35,7 @@ namespace GlobalTAPICommon.Enums
     /// </summary>
     None = 0,
     Monitor = 1,
-    Owner = 2
+    Owner = 2,
+    Unknown = 3
   }
 }
