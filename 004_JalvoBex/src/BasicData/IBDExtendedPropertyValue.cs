@@ -6,9 +6,9 @@ namespace JalvoBex.BasicData
     /// </summary>
     public interface IBDExtendedPropertyValue
     {
-        int ExtendedPropertySys { get; set; }
+        int ExtendedPropertySys { get; }
         string Value { get; set; }
-        BDExtendedProperty BDExtendedProperty { get; set; }
-        ExtendedProperties ExtendedProperty { get; set; }
+        BDExtendedProperty BDExtendedProperty { get; }
+        ExtendedProperties ExtendedProperty { get; }
     }
 }
