@@ -569,13 +569,13 @@ namespace JalvoBex
             return DABoard.List2String(value as int[], Separator);
         }
         /// <summary>
-        /// Pads a stored display-index list to 42 entries. Missing positions get their own index,
+        /// Pads a stored display-index list to one entry per standard column. Missing positions get their own index,
         /// so appended columns keep their natural order.
         /// </summary>
         protected static int[] ConvertToValueType_StandardColumnsDisplayIndex(string value)
         {
             string[] s;
-            const int numberOfCols = 42;
+            const int numberOfCols = (int)StandardColumns.COUNT;
             ArrayList<int> ar = new ArrayList<int>(numberOfCols);
             
             if (value == null) value = string.Empty;
@@ -608,13 +608,13 @@ namespace JalvoBex
             return DABoard.List2String(value as int[], Separator);
         }
         /// <summary>
-        /// Pads a stored column-width list to 42 entries, migrating shorter layouts from earlier
+        /// Pads a stored column-width list to one entry per standard column, migrating shorter layouts from earlier
         /// column sets by inserting default widths where new columns were added.
         /// </summary>
         protected static int[] ConvertToValueType_StandardColumnsSize(string value)
         {
             string[] s;
-            const int numberOfCols = 42;
+            const int numberOfCols = (int)StandardColumns.COUNT;
             ArrayList<int> ar = new ArrayList<int>(numberOfCols);
 
             if (value == null) value = "";
@@ -628,7 +628,7 @@ namespace JalvoBex
             // follow assume that seven-entry shape.
             if (ar.Count == 6) ar.Insert(0, 30);
 
-            // With seven entries, 42 - 7 = 35 >= 13 and 7 < 27, so ten widths are inserted, giving
+            // With seven entries, numberOfCols - 7 >= 13 and 7 < 27, so ten widths are inserted, giving
             // 17. Their insertion indexes depend on each other, so reordering these lines changes
             // which stored width lands in which column.
             if ((numberOfCols - ar.Count) >= 13 && ar.Count < 27)
@@ -647,7 +647,7 @@ namespace JalvoBex
                 ar.Insert(1, 100);
             }
 
-            // A 17-entry list passes this check (42 - 17 = 25 >= 3) and becomes 20. Lists of 27 or
+            // A 17-entry list passes this check (numberOfCols - 17 >= 3) and becomes 20. Lists of 27 or
             // more entries skip both migration blocks and are only padded.
             if ((numberOfCols - ar.Count) >= 3 && ar.Count < 27)
             {
@@ -678,7 +678,7 @@ namespace JalvoBex
         protected static object ConvertToValueType_StandardViewColumns(string value)
         {
             string[] s;
-            const int numberOfCols = 42;
+            const int numberOfCols = (int)StandardColumns.COUNT;
             ArrayList<bool> ar = new ArrayList<bool>(numberOfCols);
             StringBuilder sb = new StringBuilder();
 
@@ -719,7 +719,7 @@ namespace JalvoBex
                 ar.Add(false);
 
             // A list that has exactly 24 entries here gets one more hidden column; after that, the
-            // list is padded to 42.
+            // list is padded to numberOfCols.
             if (ar.Count == 24)
                 ar.Add(false);
 
@@ -780,15 +780,15 @@ namespace JalvoBex
             return JsonConvert.SerializeObject(value);
         }
         /// <summary>
-        /// Inverse of ConvertToValueType_StandardViewColumns: it always writes 42 flags, for
+        /// Inverse of ConvertToValueType_StandardViewColumns: it always writes one flag per standard column, for
         /// example "Name, Status" becomes 1s at those enum indexes and 0s elsewhere. Names outside
-        /// 0..41 are dropped, and an unknown name throws from Enum.Parse.
+        /// 0..COUNT-1 are dropped, and an unknown name throws from Enum.Parse.
         /// </summary>
         protected static string ConvertValueToString_StandardViewColumns(object value)
         {
             if (value == null) return String.Empty;
             string s;
-            bool[] ar = new bool[42];
+            bool[] ar = new bool[(int)StandardColumns.COUNT];
             StringBuilder sb = new StringBuilder();
             StandardColumns stdCol;
 

@@ -11,7 +11,7 @@ namespace JalvoBex
     /// Setting entry read from a database row; adds the row keys and raw name to the shared setting
     /// behaviour.
     /// </summary>
-    public class SettingItemDB : SettingItem, ISettingItemDB
+    public class SettingItemDB : SettingItem, ISettingItemDB, JalvoBex.BasicData.IBasicData
     {
         #region Member Variables
 

@@ -202,7 +202,7 @@ namespace JalvoBex {
 			}
 		}
 		protected static void AddSetting(ISettingItem itm) {
-			if(itm.SettingType == SettingTypes.Undefined || itm.SettingValueType == SettingValueTypes.Undefined) return;
+			if(itm.SettingType == SettingTypes.Undefined || itm.SettingType == SettingTypes.UNKNOWN || itm.SettingValueType == SettingValueTypes.Undefined) return;
 			if(UserSettings.BinarySearch(itm.SettingType) >= 0) {
 				Exception exc = new SettingException(string.Format("Setting '{0}' already exist", itm.ToString()));
 				try {
@@ -473,7 +473,7 @@ namespace JalvoBex {
 					if(string.IsNullOrEmpty((string)valueObj)) valueObj = itm.DefaultValueEx;
 					break;
 				case SettingTypes.ChatFontColor:
-					if((Color)valueObj == Color.White) valueObj = itm.DefaultValueEx;
+					if(((Color)valueObj).ToArgb() == Color.White.ToArgb()) valueObj = itm.DefaultValueEx;
 					break;
 				case SettingTypes.BoardFontSize:
 				case SettingTypes.ChatFontSize:
@@ -504,7 +504,7 @@ namespace JalvoBex {
 					break;
 				case SettingTypes.BoardForecolor:
 				case SettingTypes.AlternateRowColor:
-					if((Color)valueObj == Color.Black) valueObj = itm.DefaultValueEx;
+					if(((Color)valueObj).ToArgb() == Color.Black.ToArgb()) valueObj = itm.DefaultValueEx;
 					break;
 				case SettingTypes.PaneWidth:
 				case SettingTypes.PaneHeight:
