@@ -3,7 +3,8 @@ using System.ComponentModel;
 namespace HelperLibrary
 {
 	/// <summary>
-	/// Turns a value into culture-independent text and back, through the type's own converter.
+	/// Turns a value into culture-independent text and back, through the type's own converter; a
+	/// bool also reads back from "1" and "0", the form stored defaults use.
 	/// </summary>
 	public static class TypeConverter<T>
 	{
@@ -14,6 +15,8 @@ namespace HelperLibrary
 
 		public static T Deserialize(string text)
 		{
+			if (typeof(T) == typeof(bool))
+				return (T)(object)AdvConvert.ToBoolean(text);
 			return (T)TypeDescriptor.GetConverter(typeof(T)).ConvertFromInvariantString(text);
 		}
 	}

@@ -13,7 +13,8 @@ namespace BoardServer
 	/// <summary>
 	/// Answers "Exec [dbo.]procedure @Name=literal, ..." with a copy of each table seeded for the
 	/// procedure, keeping the rows whose columns equal the named parameters. A parameter named
-	/// ...LastUpdated keeps the rows changed after the given date instead.
+	/// ...LastUpdated keeps the rows changed after the given date instead, one named ...BitLegend
+	/// the rows sharing a bit with it.
 	/// </summary>
 	public class Server
 	{
@@ -213,7 +214,8 @@ namespace BoardServer
 				{
 					return false;
 				}
-				if (since ? Convert.ToDateTime(cell, CultureInfo.InvariantCulture) <= DateTime.Parse(p.Value, CultureInfo.InvariantCulture) : !Equal(cell, p.Value))
+				if (since ? Convert.ToDateTime(cell, CultureInfo.InvariantCulture) <= DateTime.Parse(p.Value, CultureInfo.InvariantCulture)
+					: p.Key.EndsWith("BitLegend", StringComparison.OrdinalIgnoreCase) ? (Convert.ToInt64(cell) & long.Parse(p.Value, CultureInfo.InvariantCulture)) == 0 : !Equal(cell, p.Value))
 				{
 					return false;
 				}

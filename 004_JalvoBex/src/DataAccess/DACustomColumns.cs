@@ -343,6 +343,9 @@ namespace JalvoBex.DataAccess
                         else
                             ob = Convert.ToDateTime(strValue);
                         break;
+                    case SettingValueTypes.TimeSpan:
+                        ob = string.IsNullOrEmpty(strValue) ? null : (object)TimeSpan.Parse(strValue, System.Globalization.CultureInfo.InvariantCulture);
+                        break;
 
                     default:
                         ob = strValue;
@@ -682,17 +685,7 @@ namespace JalvoBex.DataAccess
                         }
                         if (i > 0)
                         {
-                            // After years or months were subtracted, the date sits on day 1 and
-                            // not day 0, so one day is taken off the count.
-                            if (len > 0 && tempDate.Day > 1)
-                            {
-                                //we currently in the middle of the month ==> take the full day and then a day back
-                                day = (int)(new TimeSpan(tempDate.Ticks)).TotalDays - 1;
-                            }
-                            else
-                            {
-                                day = (int)(new TimeSpan(tempDate.Ticks)).TotalDays;
-                            }
+                            day = (int)(new TimeSpan(tempDate.Ticks)).TotalDays;
                             if ((day > 0) || (len > 0) || (day == 0 && format.Substring(i - 1, 1) != "["))
                             {
                                 if (len > 0)
