@@ -18,6 +18,7 @@ namespace Example
 			TelephonyDemo.Run(folder);
 			BoardDemo.Run(folder);
 			SettingsDemo.Run(folder);
+			CustomColumnsDemo.Run(folder);
 			return 0;
 		}
 	}
