@@ -168,13 +168,13 @@ namespace JalvoBex
             {
                 Result = null;
                 Error = null;
-                // DynamicInvoke wraps exceptions thrown by the target in
-                // TargetInvocationException, so Error holds that wrapper.
                 Result = Method.DynamicInvoke(Args);
             }
             catch (Exception e)
             {
-                Error = e;
+                // DynamicInvoke wraps what the target throws; Error keeps the target's own
+                // exception.
+                Error = e is System.Reflection.TargetInvocationException ? e.InnerException : e;
             }
         }
 

@@ -716,11 +716,11 @@ namespace JalvoBex {
             get
             {
                 string path = Application.LocalUserAppDataPath;
-                // A path with no backslash, or whose only backslash is its first character, is
+                // A path with no separator, or whose only separator is its first character, is
                 // returned unchanged.
-                if (path.LastIndexOf('\\') > 0)
+                if (path.LastIndexOf(Path.DirectorySeparatorChar) > 0)
                 {
-                    path = path.Substring(0, path.LastIndexOf('\\'));
+                    path = path.Substring(0, path.LastIndexOf(Path.DirectorySeparatorChar));
                 }
                 return path;
             }
@@ -814,9 +814,9 @@ namespace JalvoBex {
                 // Bitmap lives, so that stream has to stay open while the image is in use. Closing
                 // it straight after construction gives a Bitmap that raises a generic GDI+ error
                 // when it is later drawn or saved. A missing or locked file makes File.OpenRead
-                // throw, and data that is not an image makes the Bitmap constructor throw. Both
-                // end in the catch below.
-                return new Bitmap(File.OpenRead(filename));
+                // throw, and data that is not an image makes Image.FromStream throw (Mono's
+                // Bitmap constructor does not). Both end in the catch below.
+                return Image.FromStream(File.OpenRead(filename));
             }
             catch (Exception ex)
             {

@@ -11,6 +11,7 @@ namespace JalvoBex.BasicData
 	/// <summary>
 	/// This class represents exported column for some external import/export file
 	/// </summary>
+	[Serializable]
 	public class BDExportColumn : IBasicData, IComparable, IComparable<BDExportColumn>, IComparer<BDExportColumn>, IComparer, ISerializable
 	{
 		internal int exportColumnSys = -1;
@@ -300,10 +301,9 @@ namespace JalvoBex.BasicData
             BDExportColumn xCol = (BDExportColumn)x;
             BDExportColumn yCol = (BDExportColumn)y;
 
-            // A y with order -1 always sorts after x, even when x is unordered too, so the result
-            // is not symmetric for two unordered columns.
-            if (yCol.order == -1)
-                return -1;
+            // Unordered columns (order -1) go last, whichever side they are on.
+            if (xCol.order == -1 || yCol.order == -1)
+                return (xCol.order == -1 ? 1 : 0) - (yCol.order == -1 ? 1 : 0);
 
             return xCol.Order.CompareTo(yCol.Order);
         }

@@ -96,16 +96,13 @@ namespace JalvoBex.BasicData
             get { return settingGroupName; }
         }
 
-        /// <summary>
-        /// The field name is spelled "postion"; Position reads it.
-        /// </summary>
-        internal int postion;
+        internal int position;
         /// <summary>
         /// Gets position.
         /// </summary>
         public int Position
         {
-            get { return postion; }
+            get { return position; }
         }
 
         internal string description;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Text;
 
 namespace HelperLibrary.ScheduleEngine
@@ -14,7 +13,7 @@ namespace HelperLibrary.ScheduleEngine
 		/// The readable summary of a schedule, for example "Occurs every 2 weeks on Monday and
 		/// Friday at 09:00 for 30 minutes. The event starts on 01/04/2027 and ends on 01/06/2027."
 		/// A one-time schedule with no launch time (or DateTime.MinValue) falls back to the start
-		/// date. The noun names what occurs ("event").
+		/// date, at the once-a-day time when one is given. The noun names what occurs ("event").
 		/// </summary>
 		public static string GenerateSummary(ScheduleType scheduleType, DateTime? runOnceDateTime, ScheduleRecurrentType recurrentType,
 			DateTime? startDate, DateTime? endDate, int? dailyOccursEvery, ScheduleDailyFrequencyType dailyFrequencyType,
@@ -28,9 +27,10 @@ namespace HelperLibrary.ScheduleEngine
 			switch (recurrentType)
 			{
 				case ScheduleRecurrentType.OneTime:
+					DateTime start = startDate ?? DateTime.MinValue;
 					DateTime once = runOnceDateTime.HasValue && runOnceDateTime.Value != DateTime.MinValue
 						? runOnceDateTime.Value
-						: (startDate ?? DateTime.MinValue).Date + (dailyOccursOnceTime ?? TimeSpan.Zero);
+						: start.Date + (dailyOccursOnceTime ?? start.TimeOfDay);
 					summary.AppendFormat("Occurs once on {0} at {1}", FormatDate(once), FormatTime(once.TimeOfDay));
 					break;
 				case ScheduleRecurrentType.Daily:
@@ -96,12 +96,12 @@ namespace HelperLibrary.ScheduleEngine
 
 		private static string FormatDate(DateTime date)
 		{
-			return date.ToString(CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern, CultureInfo.CurrentCulture);
+			return date.ToShortDateString();
 		}
 
 		private static string FormatTime(TimeSpan time)
 		{
-			return DateTime.Today.Add(time).ToString(CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern, CultureInfo.CurrentCulture);
+			return new DateTime(time.Ticks).ToShortTimeString();
 		}
 
 		private static string FormatDuration(int seconds)
