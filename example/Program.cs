@@ -19,6 +19,7 @@ namespace Example
 			BoardDemo.Run(folder);
 			SettingsDemo.Run(folder);
 			CustomColumnsDemo.Run(folder);
+			ScheduleDemo.Run(folder);
 			return 0;
 		}
 	}
