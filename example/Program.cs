@@ -17,6 +17,7 @@ namespace Example
 			TelephonyLogDemo.Run(folder);
 			TelephonyDemo.Run(folder);
 			BoardDemo.Run(folder);
+			PeopleDemo.Run(folder);
 			return 0;
 		}
 	}

@@ -10,8 +10,9 @@ namespace BoardServer
 {
 	/// <summary>
 	/// One CSV file is one result table. The header names the columns as "Name:type" (int, long,
-	/// string, bool, datetime, double, decimal, guid, byte[] as base64; no type is string). Fields
-	/// may be double-quoted ("" is a quote inside); an empty unquoted field is DBNull.
+	/// string, bool, datetime, double, decimal, guid, byte[] as base64; no type is string), and
+	/// "Name:type:unfiltered" marks a column no parameter filters. Fields may be double-quoted
+	/// ("" is a quote inside); an empty unquoted field is DBNull.
 	/// </summary>
 	internal static class SeedFile
 	{
@@ -22,7 +23,11 @@ namespace BoardServer
 			foreach (string header in records[0])
 			{
 				string[] parts = header.Split(':');
-				table.Columns.Add(parts[0].Trim(), parts.Length > 1 ? TypeOf(parts[1].Trim()) : typeof(string));
+				DataColumn column = table.Columns.Add(parts[0].Trim(), parts.Length > 1 ? TypeOf(parts[1].Trim()) : typeof(string));
+				if (parts.Length > 2 && parts[2].Trim() == "unfiltered")
+				{
+					column.ExtendedProperties[Server.Unfiltered] = true;
+				}
 			}
 			for (int r = 1; r < records.Count; r++)
 			{

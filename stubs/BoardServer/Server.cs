@@ -13,10 +13,12 @@ namespace BoardServer
 	/// <summary>
 	/// Answers "Exec [dbo.]procedure @Name=literal, ..." with a copy of each table seeded for the
 	/// procedure, keeping the rows whose columns equal the named parameters. A parameter named
-	/// ...LastUpdated keeps the rows changed after the given date instead.
+	/// ...LastUpdated keeps the rows changed after the given date instead. A column whose
+	/// ExtendedProperties hold Unfiltered is plain data (e.g. the caller's UserSys is not a filter).
 	/// </summary>
 	public class Server
 	{
+		public const string Unfiltered = "Unfiltered";
 		private static readonly Regex exec = new Regex(@"^EXEC(?:UTE)?\s+(?:\[?dbo\]?\.)?\[?(\w+)\]?(.*)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 		private readonly Dictionary<string, List<DataTable>> tables = new Dictionary<string, List<DataTable>>(StringComparer.OrdinalIgnoreCase);
 		private readonly List<string> statements = new List<string>();
@@ -204,7 +206,7 @@ namespace BoardServer
 			{
 				bool since = p.Key.EndsWith("LastUpdated", StringComparison.OrdinalIgnoreCase);
 				DataColumn column = row.Table.Columns[p.Key] ?? (since ? row.Table.Columns["LastUpdated"] : null);
-				if (column == null)
+				if (column == null || column.ExtendedProperties.ContainsKey(Unfiltered))
 				{
 					continue;
 				}

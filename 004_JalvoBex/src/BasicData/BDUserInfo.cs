@@ -21,7 +21,7 @@ namespace JalvoBex.BasicData
         /// <summary>
         /// Returns or sets contactSys.
         /// </summary>
-        public int ContactSys { get; set; }
+        public int ContactSys { get { return contactSys; } set { contactSys = value; } }
         /// <summary>
         /// Returns or sets guestLogSys.
         /// </summary>
@@ -45,8 +45,7 @@ namespace JalvoBex.BasicData
         /// </summary>
         public int Sys
         {
-            // The sys comes from the ContactSys property, not from the internal contactSys field,
-            // which is kept apart and starts at -1.
+            // ContactSys is backed by the contactSys field, which starts at -1.
             get { return ContactSys; }
         }
         /// <summary>

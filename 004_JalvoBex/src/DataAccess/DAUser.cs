@@ -452,7 +452,8 @@ namespace JalvoBex.DataAccess
             {
                 dir.Create();
             }
-            img.Save(fileName);
+            // Saved through a stream: GDI+ would open the path itself, past the runtime's path mapping.
+            using (Stream stream = File.Create(fileName)) img.Save(stream, img.RawFormat);
         }
 
         /// <summary>

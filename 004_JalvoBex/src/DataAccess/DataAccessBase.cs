@@ -375,7 +375,8 @@ namespace JalvoBex.DataAccess
             // version fields stay as they are.
             if (useDsCopy || ShouldReload(e))
             {
-                loadedFirstTime = true;
+                // loadedFirstTime is set by InternalReload, after the query: DACurrentStatus reads
+                // it while building its first query.
                 this.daBoard = daBoard;
                 if (!useDsCopy)
                 {
