@@ -20,6 +20,7 @@ namespace Example
 			SettingsDemo.Run(folder);
 			CustomColumnsDemo.Run(folder);
 			ScheduleDemo.Run(folder);
+			PeopleDemo.Run(folder);
 			return 0;
 		}
 	}

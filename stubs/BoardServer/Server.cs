@@ -14,10 +14,12 @@ namespace BoardServer
 	/// Answers "Exec [dbo.]procedure @Name=literal, ..." with a copy of each table seeded for the
 	/// procedure, keeping the rows whose columns equal the named parameters. A parameter named
 	/// ...LastUpdated keeps the rows changed after the given date instead, one named ...BitLegend
-	/// the rows sharing a bit with it.
+	/// the rows sharing a bit with it. A column whose ExtendedProperties hold Unfiltered is plain
+	/// data (e.g. the caller's UserSys is not a filter).
 	/// </summary>
 	public class Server
 	{
+		public const string Unfiltered = "Unfiltered";
 		private static readonly Regex exec = new Regex(@"^EXEC(?:UTE)?\s+(?:\[?dbo\]?\.)?\[?(\w+)\]?(.*)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 		private readonly Dictionary<string, List<DataTable>> tables = new Dictionary<string, List<DataTable>>(StringComparer.OrdinalIgnoreCase);
 		private readonly List<string> statements = new List<string>();
@@ -205,7 +207,7 @@ namespace BoardServer
 			{
 				bool since = p.Key.EndsWith("LastUpdated", StringComparison.OrdinalIgnoreCase);
 				DataColumn column = row.Table.Columns[p.Key] ?? (since ? row.Table.Columns["LastUpdated"] : null);
-				if (column == null)
+				if (column == null || column.ExtendedProperties.ContainsKey(Unfiltered))
 				{
 					continue;
 				}
