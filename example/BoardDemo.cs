@@ -14,9 +14,8 @@ namespace Example
 	/// </summary>
 	public static class BoardDemo
 	{
-		public static void Run(string folder)
+		public static DABoard Run(Server server)
 		{
-			Server server = new Server();
 			DABoard board = new DABoard();
 			board.LoadSQLFromWeb += server.LoadSQL;
 
@@ -38,6 +37,7 @@ namespace Example
 			Console.WriteLine("== Sent to the server");
 			foreach (string statement in server.Statements)
 				Console.WriteLine("  " + statement);
+			return board;
 		}
 	}
 }

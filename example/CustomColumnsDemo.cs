@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using BoardServer;
 using JalvoBex;
 using JalvoBex.BasicData;
 using JalvoBex.DataAccess;
@@ -16,13 +15,8 @@ namespace Example
 	/// </summary>
 	public static class CustomColumnsDemo
 	{
-		public static void Run(string folder)
+		public static void Run(DABoard board)
 		{
-			Server server = new Server();
-			DABoard board = new DABoard();
-			board.LoadSQLFromWeb += server.LoadSQL;
-			DataSet login = board.LoadSQL(Globals.DBLoginCheck + board.PrepareParameters(DABoard.GetParameters("UserName", "ann")), false);
-			board.CurrentUser = LoginCheckItem.Create(login)[0];
 
 			DADataTypeFormats.CurrentObject.Reload(board, null);
 			DAColumnCategories.CurrentObject.Reload(board, null);

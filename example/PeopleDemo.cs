@@ -13,13 +13,8 @@ namespace Example
 	/// </summary>
 	public static class PeopleDemo
 	{
-		public static void Run(string folder)
+		public static void Run(DABoard board, Server server)
 		{
-			Server server = new Server();
-			DABoard board = new DABoard();
-			board.LoadSQLFromWeb += server.LoadSQL;
-			DataSet login = board.LoadSQL(Globals.DBLoginCheck + board.PrepareParameters(DABoard.GetParameters("UserName", "ann")), false);
-			board.CurrentUser = LoginCheckItem.Create(login)[0];
 
 			DAStatus.CurrentObject.Reload(board, null);
 			DALocation.CurrentObject.Reload(board, null);

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using BoardServer;
+using JalvoBex;
 
 namespace Example
 {
@@ -16,11 +18,14 @@ namespace Example
 
 			TelephonyLogDemo.Run(folder);
 			TelephonyDemo.Run(folder);
-			BoardDemo.Run(folder);
-			SettingsDemo.Run(folder);
-			CustomColumnsDemo.Run(folder);
-			ScheduleDemo.Run(folder);
-			PeopleDemo.Run(folder);
+
+			// One signed-in session of the board, as the program keeps it, serves the other demos.
+			Server server = new Server();
+			DABoard board = BoardDemo.Run(server);
+			SettingsDemo.Run(board, server);
+			CustomColumnsDemo.Run(board);
+			ScheduleDemo.Run(board);
+			PeopleDemo.Run(board, server);
 			return 0;
 		}
 	}

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using BoardServer;
 using JalvoBex;
 using JalvoBex.DataAccess;
 using JalvoBex.Items;
@@ -13,12 +12,8 @@ namespace Example
 	/// </summary>
 	public static class ScheduleDemo
 	{
-		public static void Run(string folder)
+		public static void Run(DABoard board)
 		{
-			Server server = new Server();
-			DABoard board = new DABoard();
-			board.LoadSQLFromWeb += server.LoadSQL;
-			board.CurrentUser = LoginCheckItem.Create(board.LoadSQL(Globals.DBLoginCheck + board.PrepareParameters(DABoard.GetParameters("UserName", "ann")), false))[0];
 			DALocation.CurrentObject.Reload(board, null);
 
 			DataSet rows = board.LoadSQL(Globals.DBGetFutureStatuses + board.PrepareParameters(DABoard.GetParameters("UserSys", board.CurrentUser.UserSys)), false);

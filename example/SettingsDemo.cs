@@ -12,12 +12,8 @@ namespace Example
 	/// </summary>
 	public static class SettingsDemo
 	{
-		public static void Run(string folder)
+		public static void Run(DABoard board, Server server)
 		{
-			Server server = new Server();
-			DABoard board = new DABoard();
-			board.LoadSQLFromWeb += server.LoadSQL;
-			board.CurrentUser = LoginCheckItem.Create(board.LoadSQL(Globals.DBLoginCheck + board.PrepareParameters(DABoard.GetParameters("UserName", "ann")), false))[0];
 			SettingsManager.DABoard = board;
 			SettingsManager.Init(@"HKEY_CURRENT_USER\Software\BoardExample", @"HKEY_LOCAL_MACHINE\Software\BoardExample");
 			DACompanyUserSettings.CurrentObject.Reload(board, null);

@@ -22,10 +22,7 @@ namespace Tests.JalvoBexTests
 
 		private DABoard LogIn(string userName, bool healthcare = false)
 		{
-			DABoard board = new DABoard();
-			board.LoadSQLFromWeb += server.LoadSQL;
-			DataSet login = board.LoadSQL(Globals.DBLoginCheck + board.PrepareParameters(DABoard.GetParameters("UserName", userName)), false);
-			board.CurrentUser = LoginCheckItem.Create(login)[0];
+			DABoard board = LoaderTests.LogIn(server, userName);
 			board.CurrentUser.Healthcare = healthcare;
 			Load(DADataTypeFormats.CurrentObject, board);
 			Load(DAColumnCategories.CurrentObject, board);

@@ -22,15 +22,21 @@ namespace Tests.JalvoBexTests
 		private readonly Server server = new Server();
 
 		/// <summary>
-		/// Logs the user in the way the program does: its LoginCheck row becomes CurrentUser.
+		/// Logs the user in the way the program does: a board wired to the server, whose LoginCheck
+		/// row becomes CurrentUser. The other test classes log in through it too.
 		/// </summary>
-		private DABoard LogIn(string userName)
+		internal static DABoard LogIn(Server server, string userName)
 		{
 			DABoard board = new DABoard();
 			board.LoadSQLFromWeb += server.LoadSQL;
 			DataSet login = board.LoadSQL(Globals.DBLoginCheck + board.PrepareParameters(DABoard.GetParameters("UserName", userName)), false);
 			board.CurrentUser = LoginCheckItem.Create(login)[0];
 			return board;
+		}
+
+		private DABoard LogIn(string userName)
+		{
+			return LogIn(server, userName);
 		}
 
 		private static DataSet VersionTable(string field, long version)

@@ -25,11 +25,7 @@ namespace Tests.JalvoBexTests
 
 		private DABoard LogIn(string userName)
 		{
-			DABoard board = new DABoard();
-			board.LoadSQLFromWeb += server.LoadSQL;
-			DataSet login = board.LoadSQL(Globals.DBLoginCheck + board.PrepareParameters(DABoard.GetParameters("UserName", userName)), false);
-			board.CurrentUser = LoginCheckItem.Create(login)[0];
-			return board;
+			return LoaderTests.LogIn(server, userName);
 		}
 
 		/// <summary>

@@ -25,9 +25,7 @@ namespace Tests.JalvoBexTests
 			Server server = new Server();
 			server.AddTable("eb_GetAccounts", HolderTests.Set("AccountSys,OrganizationSys,AccountName,CurrentValue,LastUpdated",
 				new object[] { 1, 1, "Acme", true, March1 }).Tables[0]);
-			DABoard board = new DABoard();
-			board.LoadSQLFromWeb += server.LoadSQL;
-			board.CurrentUser = LoginCheckItem.Create(board.LoadSQL(Globals.DBLoginCheck + board.PrepareParameters(DABoard.GetParameters("UserName", "ann")), false))[0];
+			DABoard board = LoaderTests.LogIn(server, "ann");
 			DAStatus.CurrentObject.Init();
 			DAStatus.CurrentObject.Reload(board, null);
 			DALocation.CurrentObject.Init();

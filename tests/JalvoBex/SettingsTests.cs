@@ -57,9 +57,7 @@ namespace Tests.JalvoBexTests
 		/// </summary>
 		private DABoard LogInAndLoad(string userName)
 		{
-			DABoard board = new DABoard();
-			board.LoadSQLFromWeb += server.LoadSQL;
-			board.CurrentUser = LoginCheckItem.Create(board.LoadSQL(Globals.DBLoginCheck + board.PrepareParameters(DABoard.GetParameters("UserName", userName)), false))[0];
+			DABoard board = LoaderTests.LogIn(server, userName);
 			SettingsManager.DABoard = board;
 			DACompanyUserSettings.CurrentObject.Init();
 			DACompanyUserSettings.CurrentObject.Reload(board, null);
