@@ -8,7 +8,7 @@ namespace Example
 {
 	/// <summary>
 	/// User settings (004): after the login, load the user's settings from the board server
-	/// stand-in, change one, save, and show what the server received.
+	/// stand-in, change one, save, and show what the server received and then answers.
 	/// </summary>
 	public static class SettingsDemo
 	{
@@ -32,6 +32,8 @@ namespace Example
 			Console.WriteLine("== Refresh interval set to {0} s and saved; the server received", settings.RefreshInterval);
 			for (int i = sent; i < server.Statements.Count; i++)
 				Console.WriteLine("  " + server.Statements[i]);
+			DACompanyUserSettings.CurrentObject.Reload(board, null);
+			Console.WriteLine("  reloaded from the server: refresh every {0} s", DACompanyUserSettings.CurrentObject.ItemBySys(1).UserSettingValueEx);
 		}
 	}
 }

@@ -19,6 +19,8 @@ namespace GlobalTAPI
         private bool InitializedSuccessfully = false;
         private ArrayList ProviderNames;
         private string ActiveProviderNames;
+        // Extensions registered through RegisterTAPI(provider), whose lines get NewCall again after a restart.
+        private List<string> newCallExtensions = new List<string>();
 
         private System.Timers.Timer restartTAPITimer = null;
 
@@ -523,7 +525,7 @@ namespace GlobalTAPI
                                 line.Open(JulMar.Atapi.MediaModes.DataModem);
                             }
                             // NewCall is only hooked when the open succeeds, and only in this
-                            // overload.
+                            // overload (a restart hooks it again for these addresses).
                             line.NewCall += TAPI_NewCall;
 
                             sb.AppendLine(string.Format("Found Provider: {0}, Line: {1}, Addresses Count: {2}", ProviderName, line.Name, line.Addresses.Length));
@@ -541,6 +543,7 @@ namespace GlobalTAPI
                             // dictionary is read by address key.
                             line.Addresses[i].CallStateChanged += OnCallStateChanged;
                             Addresses.AddAddress(line.Addresses[i].Address);
+                            newCallExtensions.Add(line.Addresses[i].Address);
                             AdjustAddressStatus(line.Addresses[i]);
                             ObjCounter++;
                         }
@@ -720,8 +723,8 @@ namespace GlobalTAPI
             if (InitializedSuccessfully)
             {
                 // Only addresses added through AddAddress are re-registered, so the whole-provider
-                // registration is restored per address, and NewCall is not hooked again after a
-                // restart.
+                // registration is restored per address; ReregisterTAPI hooks NewCall again on the
+                // lines of those addresses.
                 foreach (string Extension in Addresses.AddressesStatus.Keys)
                 {
                     JulMar.Atapi.TapiAddress rAddress = null;
@@ -1026,6 +1029,12 @@ namespace GlobalTAPI
                                 }
 
                                 line.Addresses[i].CallStateChanged += OnCallStateChanged;
+                                // Unhooked first, so a line with several addresses raises NewCall once.
+                                if (newCallExtensions.Contains(Extension))
+                                {
+                                    line.NewCall -= TAPI_NewCall;
+                                    line.NewCall += TAPI_NewCall;
+                                }
                                 RegisterdAddress = line.Addresses[i];
                                 ObjCounter++;
 

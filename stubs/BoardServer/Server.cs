@@ -15,7 +15,7 @@ namespace BoardServer
 	/// procedure, keeping the rows whose columns equal the named parameters. A parameter named
 	/// ...LastUpdated keeps the rows changed after the given date instead, one named ...BitLegend
 	/// the rows sharing a bit with it. A column whose ExtendedProperties hold Unfiltered is plain
-	/// data (e.g. the caller's UserSys is not a filter).
+	/// data (e.g. the caller's UserSys is not a filter). eb_UpdateUserSettings is carried out instead.
 	/// </summary>
 	public class Server
 	{
@@ -89,6 +89,11 @@ namespace BoardServer
 				{
 					Match m = exec.Match(statement.Trim());
 					List<DataTable> seeded;
+					if (m.Success && m.Groups[1].Value.Equals("eb_UpdateUserSettings", StringComparison.OrdinalIgnoreCase))
+					{
+						UpdateUserSettings(Parameters(m.Groups[2].Value));
+						continue;
+					}
 					if (!m.Success || !tables.TryGetValue(m.Groups[1].Value, out seeded))
 					{
 						continue;
@@ -110,6 +115,35 @@ namespace BoardServer
 					}
 				}
 				return result;
+			}
+		}
+
+		/// <summary>
+		/// The one write the board sends: sets UserSettingValue on the rows of eb_GetOrganizationUserSettings'
+		/// first table that have the statement's UserSys and SettingSys.
+		/// </summary>
+		private void UpdateUserSettings(List<KeyValuePair<string, string>> parameters)
+		{
+			List<DataTable> seeded;
+			if (!tables.TryGetValue("eb_GetOrganizationUserSettings", out seeded))
+			{
+				return;
+			}
+			string value = null;
+			foreach (KeyValuePair<string, string> p in parameters)
+			{
+				if (p.Key.Equals("UserSettingValue", StringComparison.OrdinalIgnoreCase))
+				{
+					value = p.Value;
+				}
+			}
+			List<KeyValuePair<string, string>> keys = parameters.FindAll(p => p.Key.Equals("UserSys", StringComparison.OrdinalIgnoreCase) || p.Key.Equals("SettingSys", StringComparison.OrdinalIgnoreCase));
+			foreach (DataRow row in seeded[0].Rows)
+			{
+				if (row.RowState != DataRowState.Deleted && Matches(row, keys))
+				{
+					row["UserSettingValue"] = (object)value ?? DBNull.Value;
+				}
 			}
 		}
 

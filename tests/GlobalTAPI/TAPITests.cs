@@ -235,6 +235,7 @@ namespace Tests.GlobalTAPITests
 
 			int id = PhoneSystem.IncomingCall("204", Caller, "Ann Lee");
 			Assert.Equal(id, Assert.Single(events.States).CallId);
+			Assert.Empty(events.NewCalls);   // a single extension's line raises no NewCall
 			Assert.True(tapi.TryAnswerCall(Office, "204", Caller));
 			Assert.True(events.Statuses.Single().IsActive);
 
@@ -242,6 +243,22 @@ namespace Tests.GlobalTAPITests
 			PhoneSystem.RemoteHangUp(id);
 			PhoneSystem.IncomingCall("204", Caller, "Ann Lee");
 			Assert.Equal(2, events.States.Count);
+		}
+
+		[Fact]
+		public void RestartHooksNewCallAgainOnceForAProviderWideRegistration()
+		{
+			using (TAPI tapi = new TAPI(1))
+			{
+				tapi.DetectDuplicateEvents = false;   // a doubled NewCall would otherwise be filtered
+				Events events = new Events(tapi);
+				Assert.Equal(3, tapi.RegisterTAPI(Branch));
+				Thread.Sleep(1500);   // the restart runs after one second
+
+				int id = PhoneSystem.IncomingCall("400", Caller, "Ann Lee");   // its line has two addresses
+				Assert.Equal(id, Assert.Single(events.NewCalls).CallId);
+				PhoneSystem.RemoteHangUp(id);
+			}
 		}
 	}
 }

@@ -151,10 +151,6 @@ namespace Tests.JalvoBexTests
 			}
 		}
 
-		/// <summary>
-		/// RunInNewThread is left out: its wait loop pumps WinForms messages, which under Mono needs
-		/// an X display.
-		/// </summary>
 		[Fact]
 		public void ExecuteMethodRunsInTheRequestedApartmentAndPassesBackResultOrError()
 		{
@@ -168,6 +164,12 @@ namespace Tests.JalvoBexTests
 			Func<int> fails = () => { throw new InvalidOperationException("no line"); };
 			Exception error = Assert.ThrowsAny<Exception>(() => ExecuteMethod.Run(ApartmentState.STA, fails));
 			Assert.Equal("no line", error.Message);
+			Assert.IsType<InvalidOperationException>(error.InnerException);
+
+			// RunInNewThread pumps WinForms messages while it waits (an X display under Mono).
+			Assert.Equal("5 " + other, ExecuteMethod.RunInNewThread(other, work, 2, 3));
+			Assert.NotEqual(Thread.CurrentThread.ManagedThreadId, ExecuteMethod.RunInNewThread(Thread.CurrentThread.GetApartmentState(), threadId));
+			error = Assert.ThrowsAny<Exception>(() => ExecuteMethod.RunInNewThread(ApartmentState.STA, fails));
 			Assert.IsType<InvalidOperationException>(error.InnerException);
 		}
 	}

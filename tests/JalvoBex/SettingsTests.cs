@@ -196,6 +196,11 @@ namespace Tests.JalvoBexTests
 					"EXEC dbo.eb_UpdateUserSettings @UserSys=10, @SettingSys=30, @UserSettingValue='" + new DAEncryption().EncryptStr("key-2") + "'" },
 					server.Statements.Skip(sent));
 				Assert.Equal(1, Registry.GetValue(UserRoot, "HideSplashScreen", null));
+
+				Fresh.Init(UserRoot, MachineRoot);   // a new start reads the saved rows from the server
+				LogInAndLoad("ann");
+				Assert.Equal("Back at 2 o'clock", Settings.DefIdleComment);
+				Assert.Equal("key-2", Settings.GTMKey);
 			}
 			finally
 			{
