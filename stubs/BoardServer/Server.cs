@@ -119,8 +119,8 @@ namespace BoardServer
 		}
 
 		/// <summary>
-		/// The one write the board sends: sets UserSettingValue on the rows of eb_GetOrganizationUserSettings'
-		/// first table that have the statement's UserSys and SettingSys.
+		/// The one write the board sends: sets UserSettingValue on the rows of the first
+		/// eb_GetOrganizationUserSettings table that have the statement's UserSys and SettingSys.
 		/// </summary>
 		private void UpdateUserSettings(List<KeyValuePair<string, string>> parameters)
 		{
@@ -129,14 +129,7 @@ namespace BoardServer
 			{
 				return;
 			}
-			string value = null;
-			foreach (KeyValuePair<string, string> p in parameters)
-			{
-				if (p.Key.Equals("UserSettingValue", StringComparison.OrdinalIgnoreCase))
-				{
-					value = p.Value;
-				}
-			}
+			string value = parameters.Find(p => p.Key.Equals("UserSettingValue", StringComparison.OrdinalIgnoreCase)).Value;
 			List<KeyValuePair<string, string>> keys = parameters.FindAll(p => p.Key.Equals("UserSys", StringComparison.OrdinalIgnoreCase) || p.Key.Equals("SettingSys", StringComparison.OrdinalIgnoreCase));
 			foreach (DataRow row in seeded[0].Rows)
 			{
