@@ -89,28 +89,26 @@ public static object GetValue(string keyName, string valueName, object defaultVa
 /// <param name="discardCache">if set to <c>true</c> [discard cache].</param>
 /// <returns>Value</returns>
 public static object GetValue(string keyName, string valueName, object defaultValue, bool useEncryption, bool discardCache) {
-    // The cache is keyed by valueName alone, so two keys holding the same value name share one
-    // cache entry.
+    // The cache is keyed by key and value name, so each key keeps its own entry.
     object result = null;
     int index = -1;
     if (useCache) {
         // BinarySearch returns a negative index on a miss, and BinaryAdd keeps the list sorted so
         // later searches work. With caching off, index stays -1 and every read goes to the
         // registry.
-        index = cachedReg.BinarySearch(valueName);
+        index = cachedReg.BinarySearch(keyName + "\\" + valueName);
     }
 
     // Non-short-circuit OR. A discarded cache entry still forces a registry read, but the found
     // index is kept so the entry is overwritten below.
     if (index < 0 | discardCache) {
-        result = Registry.GetValue(keyName, valueName, defaultValue);
+        result = Registry.GetValue(keyName, valueName, null);
     }
     else {
         result = cachedReg[index].Value;
     }
 
-    // A missing registry key gives null and a missing value gives defaultValue. The default is
-    // never decrypted or cached.
+    // A missing registry key or value gives null, so the default is never decrypted or cached.
     if (result == null) {
         return defaultValue;
     }
@@ -126,7 +124,7 @@ public static object GetValue(string keyName, string valueName, object defaultVa
     }
     if (useCache) {
         if (index < 0) {
-            cachedReg.BinaryAdd(valueName, result);
+            cachedReg.BinaryAdd(keyName + "\\" + valueName, result);
         }
         else {
             cachedReg[index].Value = result;
@@ -158,12 +156,12 @@ public static void SetValue(string keyName, string valueName, object value, Regi
     byte[] bValue = null;
     int index = -1;
     if (useCache) {
-        index = cachedReg.BinarySearch(valueName);
+        index = cachedReg.BinarySearch(keyName + "\\" + valueName);
         if (index < 0) {
             // The cache holds the plain value before encryption, so a cached GetValue returns it
             // without decrypting. The cache is updated before the registry write, so if that write
             // fails the cache is left holding an unsaved value.
-            cachedReg.BinaryAdd(valueName, value);
+            cachedReg.BinaryAdd(keyName + "\\" + valueName, value);
         }
         else {
             cachedReg[index].Value = value;

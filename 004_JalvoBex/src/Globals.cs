@@ -660,7 +660,7 @@ namespace JalvoBex {
         public static string OSWinXP = "5.1";
         public static string OSWin2003 = "5.2";
         public static string OSWinVista = "6.0";
-        public static string OSWin7 = "7.0";
+        public static string OSWin7 = "6.1";
 
         /// <summary>
         /// The assembly is read on every access and nothing is cached.

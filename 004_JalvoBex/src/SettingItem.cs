@@ -269,9 +269,10 @@ namespace JalvoBex
                 case SettingValueTypes.Font:
                     Font fnt = (Font)value;
                     // The order is name, size, style, unit, charset, vertical, joined by
-                    // Separator. The reader splits on the same separator, so a font name
+                    // Separator, the size in the invariant culture so that a decimal comma does
+                    // not split it. The reader splits on the same separator, so a font name
                     // containing a comma would break the split.
-                    return String.Format("{1}{0}{2}{0}{3}{0}{4}{0}{5}{0}{6}", Separator, fnt.Name, fnt.Size, (int)fnt.Style, (int)fnt.Unit, fnt.GdiCharSet, fnt.GdiVerticalFont);
+                    return String.Format("{1}{0}{2}{0}{3}{0}{4}{0}{5}{0}{6}", Separator, fnt.Name, fnt.Size.ToString(System.Globalization.CultureInfo.InvariantCulture), (int)fnt.Style, (int)fnt.Unit, fnt.GdiCharSet, fnt.GdiVerticalFont);
 
                 case SettingValueTypes.Color:
                     return ((Color)value).ToArgb().ToString();
@@ -445,7 +446,7 @@ namespace JalvoBex
                         if (value.Contains(Separator))
                         {
                             string[] s = value.Split(new string[] { Separator }, StringSplitOptions.RemoveEmptyEntries);
-                            return new Font(s[0], (float)Convert.ToDouble(s[1]), (FontStyle)Convert.ToInt32(s[2]), (GraphicsUnit)Convert.ToInt32(s[3]), Convert.ToByte(s[4]), AdvConvert.ToBoolean(s[5]));
+                            return new Font(s[0], (float)Convert.ToDouble(s[1], System.Globalization.CultureInfo.InvariantCulture), (FontStyle)Convert.ToInt32(s[2]), (GraphicsUnit)Convert.ToInt32(s[3]), Convert.ToByte(s[4]), AdvConvert.ToBoolean(s[5]));
                         }
                         else
                             return new Font(value, SystemFonts.DefaultFont.Size);
@@ -530,7 +531,7 @@ namespace JalvoBex
 						return value.Replace(";", ", ");
 
                     case SettingValueTypes.CallHistoryDirectionOptions:
-                        return Enum.Parse(typeof(GlobalLibrary.CallHistoryDirectionOptions), value);
+                        return ParseEnum<GlobalLibrary.CallHistoryDirectionOptions>(value);
 
                     case SettingValueTypes.GuestViewColumns:
                     case SettingValueTypes.ResourceViewColumns:

@@ -1330,7 +1330,11 @@ namespace JalvoBex {
           }
           // The flashing window grows with the length of the absence. For example, updated at 9:00
           // and returning at 10:00 gives a total of 3600 s, so the counter flashes once fewer than
-          // 180 s remain. The 30 s rule above covers short absences.
+          // 180 s remain. The 30 s rule above covers short absences, and is the only rule when no
+          // update time is known.
+          if (!DateUpdated.HasValue) {
+            return false;
+          }
           TimeSpan tsTotal = DateReturning.Value - DateUpdated.Value;
           if (ts.TotalSeconds < tsTotal.TotalSeconds * .05) {
             return true;

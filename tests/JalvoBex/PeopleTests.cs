@@ -190,6 +190,9 @@ namespace Tests.JalvoBexTests
 			Seed("eb_GetMobileCarriers", "MobileCarrierSys,MobileCarrierName,MobileCarrierEMailDomain", new object[] { 1, "Tel One", "sms.tel-one.example" });
 			DAMobileCarrier.CurrentObject.Init();
 			DAMobileCarrier.CurrentObject.Reload(DABoard.CurrentObject, null);
+			HashSet<BDMobileCarrier> carriers = new HashSet<BDMobileCarrier>(DAMobileCarrier.CurrentObject.List);
+			DAMobileCarrier.CurrentObject.Reload(DABoard.CurrentObject, null);
+			Assert.Contains(DAMobileCarrier.CurrentObject.List[0], carriers);
 			UserInfo ann = DAUser.CurrentObject.FindByContactSys(100);
 			UserInfo bob = DAUser.CurrentObject.FindByContactSys(101);
 
@@ -212,6 +215,9 @@ namespace Tests.JalvoBexTests
 			Assert.False(bob.IsCounterFlashing());
 			bob.DateReturning = DateTime.Now.AddSeconds(20);
 			Assert.True(bob.IsCounterFlashing());
+			bob.DateUpdated = null;
+			bob.DateReturning = DateTime.Now.AddMinutes(30);
+			Assert.False(bob.IsCounterFlashing());
 
 			Assert.Equal("5551234567", ann.GetCellNumber());
 			Assert.Equal("5551234567@sms.tel-one.example", ann.GetSMSAddress());
@@ -243,6 +249,13 @@ namespace Tests.JalvoBexTests
 				int count = changes.Count;
 				DAUser.CurrentObject.Reload(board);
 				Assert.Equal(count, changes.Count);
+
+				// A disposed login item no longer follows the people list.
+				me.Dispose();
+				Person(100)["Ext"] = "260";
+				Person(100)["ContactLastUpdated"] = DateTime.Now + BDBoard.ServerMinusClient;
+				DAUser.CurrentObject.Reload(board);
+				Assert.Equal("250", me.Ext);
 			}
 			finally
 			{

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using BoardServer;
 using HelperLibrary;
@@ -120,6 +121,7 @@ namespace Tests.JalvoBexTests
 		[Fact]
 		public void TypedPropertiesDefaultsEventsAndValidation()
 		{
+			AddRow(31, SettingValueTypes.CallHistoryDirectionOptions, "CallHistoryDirection", "Outgoing", false);
 			LogInAndLoad("ann");
 			Assert.Equal(60, Settings.RefreshInterval);
 			Assert.Equal(Color.Blue.ToArgb(), Settings.ChatFontColor.ToArgb());
@@ -164,6 +166,24 @@ namespace Tests.JalvoBexTests
 			Assert.Equal("64", Validated(SettingTypes.ChatFontSize, "100"));
 			Assert.Equal("30", Validated(SettingTypes.RefreshInterval, "5"));
 			Assert.Equal("-16777216", Validated(SettingTypes.ChatFontColor, Color.White.ToArgb().ToString()));
+
+			// A fractional font size survives a decimal comma; a cleared enum value reads as its first member.
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				SettingItemDB fontItem = new SettingItemDB { SettingValueType = SettingValueTypes.Font };
+				fontItem.UserSettingValueEx = new Font(FontFamily.GenericSansSerif, 9.75f, FontStyle.Bold);
+				Font saved = (Font)fontItem.UserSettingValueEx;
+				Assert.Equal(new object[] { 9.75f, FontStyle.Bold }, new object[] { saved.Size, saved.Style });
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
+			Assert.Equal(GlobalLibrary.CallHistoryDirectionOptions.Outgoing, Settings.CallHistoryDirection);
+			SettingsManager.GetUserSettingItem(SettingTypes.CallHistoryDirection).UserSettingValue = "";
+			Assert.Equal(GlobalLibrary.CallHistoryDirectionOptions.Incoming, Settings.CallHistoryDirection);
 		}
 
 		private static string Validated(SettingTypes type, string value)
@@ -278,6 +298,9 @@ namespace Tests.JalvoBexTests
 			Registry.SetValue(UserRoot, "Token", DABaseSetting.DaEnc.Encrypt("t-2"), RegistryValueKind.Binary);
 			Assert.Equal("t-1", DABaseSetting.GetValue(UserRoot, "Token", null, true));
 			Assert.Equal("t-2", DABaseSetting.GetValue(UserRoot, "Token", null, true, true));
+			Assert.Equal("none", DABaseSetting.GetValue(MachineRoot, "Token", "none", true));
+			Assert.Equal("none", DABaseSetting.GetValue(UserRoot, "Missing", "none"));
+			Assert.Equal("other", DABaseSetting.GetValue(UserRoot, "Missing", "other"));
 			DABaseSetting.IsCaching = false;
 			Assert.Equal("none", DABaseSetting.GetValue(UserRoot, "Missing", "none"));
 

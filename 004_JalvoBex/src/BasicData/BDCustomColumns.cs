@@ -181,6 +181,10 @@ namespace JalvoBex.BasicData
                 // is parsed here.
                 mappedColumn = (CustomColumnMappedColumn) Enum.Parse(typeof(CustomColumnMappedColumn), cachedMappedColumnName, true);
             }
+            else
+            {
+                mappedColumn = CustomColumnMappedColumn.None;
+            }
 
             // Every mapped column with a matching StandardColumns member is translated one to one.
             // Any other value, including None, leaves standardColumn null, which is how callers

@@ -41,7 +41,8 @@ namespace JalvoBex.BasicData {
         }
 
         public override int GetHashCode() {
-            return base.GetHashCode();
+            // The key, as an int hashes to itself, so a carrier and its boxed key hash alike.
+            return MobileCarrierSys;
         }
 
         #region IBasicData Members

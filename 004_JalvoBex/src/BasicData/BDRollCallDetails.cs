@@ -127,10 +127,10 @@ namespace JalvoBex.BasicData
 		/// <param name="obj">Object to get the hashcode of.</param>
 		public int GetHashCode(object obj)
 		{
-			// Uses the object's own hash, not the field comparison in Equals, so field-equal
-			// objects may hash differently; null hashes to 0.
+			// Hash of the key, one of the fields Equals compares, so field-equal objects hash
+			// alike; null hashes to 0.
 			if (obj != null)
-				return obj.GetHashCode();
+				return ((BDRollCallDetails)obj).RollCallDetailSys.GetHashCode();
 			return 0;
 		}
 		#endregion

@@ -210,13 +210,13 @@ namespace JalvoBex.BasicData
         }
 
         /// <summary>
-        /// Uses the object's own hash, not a field hash, so two records Equals treats as identical
-        /// may hash differently in hash-based lookups.
+        /// Hash of the key, one of the fields Equals compares, so records Equals treats as
+        /// identical hash alike.
         /// </summary>
         public int GetHashCode(object obj)
         {
             if (obj != null)
-                return obj.GetHashCode();
+                return ((BDRollCallViews)obj).RollCallViewSys.GetHashCode();
             else
                 return 0;
         }

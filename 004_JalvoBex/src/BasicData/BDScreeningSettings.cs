@@ -164,12 +164,11 @@ namespace JalvoBex.BasicData
         #endregion
 
         /// <summary>
-        /// The hash is per instance, so two objects that Equals calls equal can give different
-        /// hashes; hashed lookups such as Dictionary keys or HashSet will not match them.
+        /// Hash of ScreeningSettingSys, the key Equals compares, so equal settings hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return ScreeningSettingSys.GetHashCode();
         }
         #endregion
     }

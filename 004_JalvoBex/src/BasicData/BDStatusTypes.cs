@@ -122,12 +122,12 @@ namespace JalvoBex.BasicData
         }
 
         /// <summary>
-        /// Hash comes from the object itself, so it need not agree with the field-based Equals.
+        /// Hash comes from the key, one of the fields Equals compares, so equal items hash alike.
         /// </summary>
         public int GetHashCode(object obj)
         {
             if (obj != null)
-                return obj.GetHashCode();
+                return ((BDStatusTypes)obj).StatusTypeSys;
             else
                 return 0;
         }

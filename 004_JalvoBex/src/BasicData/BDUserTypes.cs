@@ -131,12 +131,12 @@ namespace JalvoBex.BasicData
         }
 
         /// <summary>
-        /// Object hash, not field hash, so it may disagree with Equals.
+        /// Hash of the key, one of the fields Equals compares, so equal items hash alike.
         /// </summary>
         public int GetHashCode(object obj)
         {
             if (obj != null)
-                return obj.GetHashCode();
+                return ((BDUserTypes)obj).UserTypeSys;
             else
                 return 0;
         }

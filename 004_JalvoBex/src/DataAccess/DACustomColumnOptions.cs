@@ -63,7 +63,7 @@ namespace JalvoBex.DataAccess
 
         public static List<BDCustomColumnOptions> FilterList(int? filterSys, int? customColumnSys, List<BDCustomColumnOptions> list)
         {
-            if (CurrentObject.List == null)
+            if (list == null)
             {
                 return new List<BDCustomColumnOptions>();
             }

@@ -784,8 +784,8 @@ namespace JalvoBex.DataAccess
                         lastSep = format.Substring(i - 1, 1);
                         if (i > 0)
                         {
-                            // Seconds are rounded, not truncated, so 59.6 s shows as 60.
-                            secs = (int)Math.Round((new TimeSpan(tempDate.Ticks)).TotalSeconds);
+                            // Whole seconds, truncated like the larger units, so 59.6 s shows as 59.
+                            secs = (int)(new TimeSpan(tempDate.Ticks)).TotalSeconds;
                             if ((secs > 0) || (len > 0) && ((secs == 0) && format.Substring(i - 2, 1) != "["))
                             {
                                 if (len > 0)

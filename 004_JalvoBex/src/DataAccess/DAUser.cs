@@ -49,7 +49,10 @@ namespace JalvoBex.DataAccess
         {
             if (list != null)
             {
-                list.Sort(Compare);
+                lock (list)
+                {
+                    list.Sort(Compare);
+                }
             }
         }
 
@@ -484,7 +487,8 @@ namespace JalvoBex.DataAccess
             return ret;
         }
         /// <summary>
-        /// Photos are restored only when the main cache loaded; read errors here are not caught.
+        /// Photos are restored only when the main cache loaded; a photo that cannot be read is traced
+        /// and skipped.
         /// </summary>
         public override bool TryLoadCache(DABoard daBoard)
         {
@@ -508,6 +512,10 @@ namespace JalvoBex.DataAccess
                                 }
 
                                 item.Image = Image.FromStream(ms);
+                            }
+                            catch (Exception ex)
+                            {
+                                Trace.WriteLine(new ArgumentException(string.Format("Invalid Thumbnail Data '{0}'", item.ContactPictureLocation), ex));
                             }
                             finally
                             {

@@ -285,8 +285,8 @@ namespace JalvoBex.Items
 
         #region Constructors
         /// <summary>
-        /// Private, so items come only from Create. Each item subscribes to DAUser data changes for
-        /// its lifetime; the handler is never removed in the code shown, not even in Dispose.
+        /// Private, so items come only from Create. Each item subscribes to DAUser data changes
+        /// until Dispose removes the handler.
         /// </summary>
         private LoginCheckItem()
         {
@@ -647,11 +647,12 @@ namespace JalvoBex.Items
         #region IDisposable Members
 
         /// <summary>
-        /// Disposes the shared DataSet and clears only this item's reference; sibling items from
-        /// the same Create still point to the disposed set.
+        /// Stops following DAUser data changes and disposes the shared DataSet, clearing only this
+        /// item's reference; sibling items from the same Create still point to the disposed set.
         /// </summary>
         public void Dispose()
         {
+            DataAccess.DAUser.CurrentObject.DataChanged -= new DataAccess.DelegateBDChanged(CurrentObject_DataChanged);
             if (this.dataSet != null)
             {
                 this.dataSet.Dispose();
