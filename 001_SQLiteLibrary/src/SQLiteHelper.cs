@@ -101,8 +101,8 @@ namespace SQLiteLibrary
 		public string PrepareString(string s)
 		{
 			// Doubles single quotes so the value fits inside a quoted SQL literal, e.g. O'Neil
-			// becomes O''Neil.
-			return Convert.ToString(s).Replace("'", "''");
+			// becomes O''Neil; null becomes empty.
+			return (s ?? String.Empty).Replace("'", "''");
 		}
 
 		/// <summary>
@@ -116,8 +116,8 @@ namespace SQLiteLibrary
 				this.ConnectToDatabase();
 
 			Trace.WriteLine(String.Format("[{0}] [SQLite Query]: {1}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"), query));
-			SQLiteCommand command = new SQLiteCommand(query, dbConnection);
-			command.ExecuteNonQuery();
+			using (SQLiteCommand command = new SQLiteCommand(query, dbConnection))
+				command.ExecuteNonQuery();
 		}
 
 		protected DataSet ExecuteReader(string query)
@@ -206,10 +206,12 @@ namespace SQLiteLibrary
 			}
 
 			// Create the TAPILogs table
-			(new SQLiteCommand(@"CREATE TABLE IF NOT EXISTS TAPILogs(TAPILogSys INTEGER PRIMARY KEY, Runtime DATETIME, LogLineName TEXT, TAPIMode INTEGER, TAPILogType INTEGER, Details TEXT);", dbConnection)).ExecuteNonQuery();
+			using (SQLiteCommand command = new SQLiteCommand(@"CREATE TABLE IF NOT EXISTS TAPILogs(TAPILogSys INTEGER PRIMARY KEY, Runtime DATETIME, LogLineName TEXT, TAPIMode INTEGER, TAPILogType INTEGER, Details TEXT);", dbConnection))
+				command.ExecuteNonQuery();
 
 			// Create the Settings table
-			(new SQLiteCommand(@"CREATE TABLE IF NOT EXISTS Setting(SettingSys INTEGER PRIMARY KEY, SettingName TEXT, SettingValue TEXT);", dbConnection)).ExecuteNonQuery();
+			using (SQLiteCommand command = new SQLiteCommand(@"CREATE TABLE IF NOT EXISTS Setting(SettingSys INTEGER PRIMARY KEY, SettingName TEXT, SettingValue TEXT);", dbConnection))
+				command.ExecuteNonQuery();
 		}
 
 		/// <summary>
@@ -217,7 +219,8 @@ namespace SQLiteLibrary
 		/// </summary>
 		public void FillData()
 		{
-			(new SQLiteCommand(@"INSERT INTO Setting (SettingName, SettingValue) SELECT 'DBVersion', '1' WHERE NOT EXISTS (SELECT 1 FROM Setting WHERE SettingName = 'DBVersion');", dbConnection)).ExecuteNonQuery();
+			using (SQLiteCommand command = new SQLiteCommand(@"INSERT INTO Setting (SettingName, SettingValue) SELECT 'DBVersion', '1' WHERE NOT EXISTS (SELECT 1 FROM Setting WHERE SettingName = 'DBVersion');", dbConnection))
+				command.ExecuteNonQuery();
 		}
 
 		/// <summary>
@@ -423,10 +426,10 @@ namespace SQLiteLibrary
 			// "1=1" lets every optional filter start with AND.
 			string sql = "SELECT * FROM TAPILogs WHERE 1=1";
 			// The time filter applies only when both bounds are given, and BETWEEN includes both
-			// ends.
+			// ends. Rows are stored in UTC, so local (or unspecified) bounds are turned to UTC.
 			if (from.HasValue && to.HasValue)
 			{
-				sql += " AND Runtime BETWEEN '" + from.Value.ToString(DateTimeDBFormat) + "' AND '" + to.Value.ToString(DateTimeDBFormat) + "'";
+				sql += " AND Runtime BETWEEN '" + from.Value.ToUniversalTime().ToString(DateTimeDBFormat) + "' AND '" + to.Value.ToUniversalTime().ToString(DateTimeDBFormat) + "'";
 			}
 			if (TapiMode.HasValue)
 			{

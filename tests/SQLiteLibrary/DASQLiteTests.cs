@@ -7,6 +7,13 @@ using Xunit;
 
 namespace Tests.SQLiteLibraryTests
 {
+	/// <summary>
+	/// Runs apart from the other tests, as it changes the process's local time zone.
+	/// </summary>
+	[CollectionDefinition("Local time zone", DisableParallelization = true)]
+	public class LocalTimeZoneCollection { }
+
+	[Collection("Local time zone")]
 	public class DASQLiteTests : IDisposable
 	{
 		private readonly string folder = Path.Combine(Path.GetTempPath(), "sqlite-test-" + Guid.NewGuid().ToString("N"));
@@ -53,6 +60,21 @@ namespace Tests.SQLiteLibraryTests
 				DateTime now = DateTime.UtcNow;
 				Assert.Equal(3, Logs(db, now.AddMinutes(-5), now.AddMinutes(5), null, null, null).Length);
 				Assert.Empty(Logs(db, now.AddHours(-2), now.AddHours(-1), null, null, null));
+
+				// A date picker's range is in local time, while the rows are stored in UTC.
+				string zone = Environment.GetEnvironmentVariable("TZ");
+				Environment.SetEnvironmentVariable("TZ", "Asia/Tokyo");
+				TimeZoneInfo.ClearCachedData();
+				try
+				{
+					DateTime local = DateTime.Now;
+					Assert.Equal(3, Logs(db, local.AddMinutes(-5), local.AddMinutes(5), null, null, null).Length);
+				}
+				finally
+				{
+					Environment.SetEnvironmentVariable("TZ", zone);
+					TimeZoneInfo.ClearCachedData();
+				}
 
 				db.PurgeAllLogs();
 				Assert.Empty(Logs(db, null, null, null, null, null));
