@@ -127,12 +127,12 @@ namespace GlobalTAPICommon
 		}
 
 		/// <summary>
-		/// The hash stays per instance while equality is by value, so equal capabilities can hash
-		/// apart and miss each other as dictionary or set keys.
+		/// The hash is made of the flags that equality compares, one bit each, so equal
+		/// capabilities hash alike.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return (canAccept ? 1 : 0) | (canAnswer ? 2 : 0) | (canBlindTransfer ? 4 : 0) | (canDial ? 8 : 0) | (canDrop ? 16 : 0) | (canHold ? 32 : 0) | (canUnhold ? 64 : 0);
 		}
 
 		#endregion

@@ -94,12 +94,11 @@ namespace GlobalTAPICommon
         }
 
         /// <summary>
-        /// The hash is per instance even though Equals compares CallId, so two equal events usually
-        /// hash differently in hashed collections.
+        /// The hash is the CallId that Equals compares, so equal events hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return CallId;
         }
 
         public override String ToString()
