@@ -18,7 +18,7 @@ namespace GlobalTAPI
         private TapiManager _mgr = new TapiManager("GlobalTAPI");
         private bool InitializedSuccessfully = false;
         private ArrayList ProviderNames;
-        private string ActiveProviderNames;
+        private string ActiveProviderName;
         // Extensions registered through RegisterTAPI(provider), whose lines get NewCall again after a restart.
         private List<string> newCallExtensions = new List<string>();
 
@@ -332,9 +332,6 @@ namespace GlobalTAPI
             // null when nothing matches or TAPI failed to start.
             if (InitializedSuccessfully)
             {
-                // This list is never filled or returned.
-                List<JulMar.Atapi.LineCapabilities> lct = new List<JulMar.Atapi.LineCapabilities>();
-
                 for (int i = 0; i < _mgr.Lines.Length; i++)
                 {
                     if (_mgr.Lines[i].Capabilities.ProviderInfo == ProviderInfo)
@@ -414,7 +411,7 @@ namespace GlobalTAPI
             // The provider is stored before the initialization check, because RestartTAPI
             // re-registers every known extension under this name. Registering a second provider
             // replaces it for all of them.
-            ActiveProviderNames = ProviderName;
+            ActiveProviderName = ProviderName;
             if (!InitializedSuccessfully)
                 return -1;
 
@@ -494,7 +491,7 @@ namespace GlobalTAPI
         public int RegisterTAPI(string ProviderName)
         {
             StringBuilder sb = new StringBuilder();
-            ActiveProviderNames = ProviderName;
+            ActiveProviderName = ProviderName;
             if (!InitializedSuccessfully)
                 return -1;
 
@@ -728,7 +725,7 @@ namespace GlobalTAPI
                 foreach (string Extension in Addresses.AddressesStatus.Keys)
                 {
                     JulMar.Atapi.TapiAddress rAddress = null;
-                    ReregisterTAPI(ActiveProviderNames, Extension, out rAddress);
+                    ReregisterTAPI(ActiveProviderName, Extension, out rAddress);
 
                     // Status is refreshed from the calls now on each re-opened address, because
                     // events may have been missed while TAPI was down.
@@ -1778,12 +1775,10 @@ namespace GlobalTAPI
                 {
                     TapiCall call = tapiCalls[0];
 
-                    NewCallEventArgsClass obj = new NewCallEventArgsClass(call.Id, call.CallerId, call.CallerName, call.CalledId, call.CalledName,
+                    return new NewCallEventArgsClass(call.Id, call.CallerId, call.CallerName, call.CalledId, call.CalledName,
                         (GlobalTAPICommon.Enums.CallOrigins)call.CallOrigin, (GlobalTAPICommon.Enums.CallReasons)call.CallReason, (GlobalTAPICommon.Enums.CallState)call.CallState, (GlobalTAPICommon.Enums.Privilege)Enum.Parse(typeof(GlobalTAPICommon.Enums.Privilege), call.Privilege.ToString()),
                         CreateCallCapability(call.Features), call.Address.Address,
                         GetCallCount(providerName, extension));
-
-                    return obj;
                 }
                 else
                 {
