@@ -118,10 +118,10 @@ namespace JalvoBex.DataAccess
             DirectoryInfo directoryInfo = new DirectoryInfo(this.CacheDirectory);
             if (!directoryInfo.Exists)
                 directoryInfo.Create();
-            directoryInfo = (DirectoryInfo)null;
+            directoryInfo = null;
             // FileMode.Create truncates an existing file, so a failed write leaves a partial file
             // behind. TryLoadCache then fails when it reads the header.
-            using (BinaryWriter binaryWriter = new BinaryWriter((Stream)File.Open(this.CacheFileName, FileMode.Create)))
+            using (BinaryWriter binaryWriter = new BinaryWriter(File.Open(this.CacheFileName, FileMode.Create)))
             {
                 // Header order is settings version, web address, user sys. TryLoadCache reads the
                 // same three fields in the same order, so both methods must change together.
@@ -174,7 +174,7 @@ namespace JalvoBex.DataAccess
                 long updVersion = -1L;
                 DataSet ds = null;
 
-                using (BinaryReader binaryReader = new BinaryReader((Stream)File.Open(CacheFileName, FileMode.Open)))
+                using (BinaryReader binaryReader = new BinaryReader(File.Open(CacheFileName, FileMode.Open)))
                 {
                     version = encryption.Decrypt(Convert.FromBase64String(binaryReader.ReadString()));
                     webAddress = encryption.Decrypt(Convert.FromBase64String(binaryReader.ReadString()));
@@ -193,14 +193,14 @@ namespace JalvoBex.DataAccess
                     if (!this.UseMerge)
                     {
                         // Casting the lengths to int limits the cache file to 2 GB.
-                        ds = (DataSet)DASytariaWS.Deserialize(encryption.Decrypt(binaryReader.ReadBytes((int)binaryReader.BaseStream.Length - (int)binaryReader.BaseStream.Position)));
+                        ds = DASytariaWS.Deserialize(encryption.Decrypt(binaryReader.ReadBytes((int)binaryReader.BaseStream.Length - (int)binaryReader.BaseStream.Position)));
                     }
                 }
                 if (!this.UseMerge)
                 {
                     // The restored dataset is passed as DsCopy and replaces the list directly,
                     // without asking the server.
-                    this.InternalReload(daBoard, new DataAccessEventArgs((DataSet)null, ds));
+                    this.InternalReload(daBoard, new DataAccessEventArgs(null, ds));
                     // The version is set after InternalReload, because that call does not touch
                     // updateVersion. A later ShouldReload then compares it against the server's
                     // value.
@@ -302,27 +302,25 @@ namespace JalvoBex.DataAccess
             }
             // Only non-public instance fields are visited. Public fields and properties keep their
             // values.
-            FieldInfo[] ficols = typeof(T).GetFields(BindingFlags.Instance | BindingFlags.NonPublic);
-            foreach (FieldInfo col in ficols)
+            FieldInfo[] fields = typeof(T).GetFields(BindingFlags.Instance | BindingFlags.NonPublic);
+            foreach (FieldInfo field in fields)
             {
-                object col2 = col.GetValue((object)obj);
-                if (col2 != null)
+                object value = field.GetValue(obj);
+                if (value != null)
                 {
-                    IDisposable disposable = (col2 as IDisposable);
+                    IDisposable disposable = (value as IDisposable);
                     if (disposable != null)
                     {
                         // Every disposable field is disposed, whatever its type.
                         disposable.Dispose();
                     }
-                    Type t = col2.GetType();
-                    if (!t.IsPrimitive)
+                    if (!value.GetType().IsPrimitive)
                     {
                         // Non-primitive fields, strings included, are set to null. Primitive
                         // fields keep their values.
-                        col.SetValue((object)obj, default(T));
+                        field.SetValue(obj, default(T));
                     }
                 }
-                col2 = null;
             }
         }
 
