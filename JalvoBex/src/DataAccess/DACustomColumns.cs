@@ -18,7 +18,7 @@ namespace JalvoBex.DataAccess
         /// one thread.
         /// </summary>
         static DACustomColumns currentObject;
-        public static new DACustomColumns CurrentObject
+        public static DACustomColumns CurrentObject
         {
             get
             {

@@ -13,7 +13,7 @@ namespace JalvoBex.DataAccess
         /// Lazily created singleton, not locked, like the one in DACustomColumns.
         /// </summary>
         static DADataTypeFormats currentObject;
-        public static new DADataTypeFormats CurrentObject
+        public static DADataTypeFormats CurrentObject
         {
             get
             {
