@@ -74,9 +74,9 @@ namespace JalvoBex.DataAccess
             // still decided below.
             if (e.DsUpdateVersion.Tables[0].Columns.Contains(UpdateMajorVersionFieldName))
             {
-                if (updateMajorVersion != (long)Convert.ToInt64(e.DsUpdateVersion.Tables[0].Rows[0][UpdateMajorVersionFieldName]))
+                if (updateMajorVersion != Convert.ToInt64(e.DsUpdateVersion.Tables[0].Rows[0][UpdateMajorVersionFieldName]))
                 {
-                    updateMajorVersion = (long)Convert.ToInt64(e.DsUpdateVersion.Tables[0].Rows[0][UpdateMajorVersionFieldName]);
+                    updateMajorVersion = Convert.ToInt64(e.DsUpdateVersion.Tables[0].Rows[0][UpdateMajorVersionFieldName]);
                     e.ReloadAll = true;
                 }
             }

@@ -172,7 +172,7 @@ namespace JalvoBex.DataAccess
 
         public void Reload(DABoard daBoard)
         {
-            Reload(daBoard, (DataSet)null);
+            Reload(daBoard, null);
         }
 
         public override event DelegateBDChanged DataChanged;

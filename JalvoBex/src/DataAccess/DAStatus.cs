@@ -142,7 +142,7 @@ namespace JalvoBex.DataAccess
 
                 //Create Brush
                 Point pointTop = new Point(0, 0);
-                Point pointBottom = new Point((int)sampleImg.Width, (int)sampleImg.Height);
+                Point pointBottom = new Point(sampleImg.Width, sampleImg.Height);
 
                 //Point ellipse position coordinates & size
                 int pad = 6;

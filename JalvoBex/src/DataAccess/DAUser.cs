@@ -321,7 +321,7 @@ namespace JalvoBex.DataAccess
         /// </summary>
         protected override void Merge(UserInfo obj)
         {
-            IBasicData bd = (IBasicData)obj;
+            IBasicData bd = obj;
             int index = IndexOf(bd.Sys);
             if (index == -1 && bd.CurrentValue)
             {
