@@ -220,7 +220,7 @@ namespace JalvoBex.DataAccess
                     ui.CustomerAccountName = DAAccount.CurrentObject.NameBySys(ui.CustomerSys);
                     ui.Counter = status.Counter;
                     // MyFriend is true when the contact is in DAUserContact.
-                    ui.MyFriend = !(DAUserContact.CurrentObject.IndexOf(ui.ContactSys) == -1);
+                    ui.MyFriend = DAUserContact.CurrentObject.IndexOf(ui.ContactSys) != -1;
                     ui.SignInTime = status.SignInTime;
                     ui.SkypeUserName = status.SkypeUserName;
                     ui.PhoneStatus = status.PhoneStatus;

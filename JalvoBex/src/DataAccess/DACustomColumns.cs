@@ -811,10 +811,9 @@ namespace JalvoBex.DataAccess
         {
             if (String.IsNullOrEmpty(str))
                 return false;
-            string s = str;
-            for (int i = 0; i < s.Length; i++)
+            for (int i = 0; i < str.Length; i++)
             {
-                if (Char.IsNumber(s[i]))
+                if (Char.IsNumber(str[i]))
                     return true;
             }
             return false;
