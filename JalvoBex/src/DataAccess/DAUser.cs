@@ -74,7 +74,7 @@ namespace JalvoBex.DataAccess
                         new MapItem<string, object>("AutoLocationName", item.AutoLocationName),
                         new MapItem<string, object>("PreviousAutoLocationName", item.PreviousAutoLocationName),
                         new MapItem<string, object>("LastMotionDetectedDateTime", item.LastMotionDetected),
-                        new MapItem<string, object>("LastPanicDetectedDateTime", item.LastPanicDetected)); ;
+                        new MapItem<string, object>("LastPanicDetectedDateTime", item.LastPanicDetected));
                 }
             }
         }
@@ -122,7 +122,7 @@ namespace JalvoBex.DataAccess
             parameters.Add(new Item("OrganizationSys", daBoard.CurrentUser.OrganizationSys));
             parameters.Add(new Item("UserSys", daBoard.CurrentUser.UserSys));
             parameters.Add(new Item("RequestWaitTime", 1));
-            parameters.Add(new Item("blnShowGuests", 2));
+            parameters.Add(new Item("blnShowGuests", (int)eb_GetUserStatusesblnShowGuests.Automatic));
             // Only changes since the last load are asked for, unless a full reload is requested or
             // nothing has loaded yet.
             if (lu.HasValue && !e.ReloadAll)
