@@ -55,10 +55,10 @@ namespace JalvoBex.DataAccess
         protected override List<SettingItemDB> GetListFromDataSet(DataSet dataSetCopy)
         {
             List<SettingItemDB> ret = new List<SettingItemDB>();
-            ArrayList<ISettingItemDB> si = SettingItemDB.Create(dataSetCopy);
-            if (si != null)
+            ArrayList<ISettingItemDB> settingItems = SettingItemDB.Create(dataSetCopy);
+            if (settingItems != null)
             {
-                foreach (ISettingItemDB db in si)
+                foreach (ISettingItemDB db in settingItems)
                 {
                     ret.Add((SettingItemDB)db);
                 }

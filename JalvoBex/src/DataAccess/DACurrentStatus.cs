@@ -134,19 +134,19 @@ namespace JalvoBex.DataAccess
             try
             {
                 this.daBoard = daBoard;
-                List<BDCurrentStatus> dataSetCopy = GetListFromDataSet(e.DsCopy);
+                List<BDCurrentStatus> tempList = GetListFromDataSet(e.DsCopy);
 
                 int recordCount = 0;
-                if (dataSetCopy != null)
+                if (tempList != null)
                 {
-                    recordCount = dataSetCopy.Count;
+                    recordCount = tempList.Count;
                 }
 
                 // This is set before merging, so later queries stop taking the user list's mark
                 // even if the merge throws.
                 loadedFirstTime = true;
 
-                MergeWithUsers(dataSetCopy);
+                MergeWithUsers(tempList);
 
                 try
                 {

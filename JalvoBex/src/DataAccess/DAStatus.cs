@@ -111,7 +111,7 @@ namespace JalvoBex.DataAccess
         {
             int colorCode = bColor.ToArgb();
             Image sampleImg = null;
-            Graphics iG = null;
+            Graphics graphics = null;
 
             try
             {
@@ -137,8 +137,8 @@ namespace JalvoBex.DataAccess
                 sampleImg = new Bitmap(16, 16);
                 // Only the Graphics is disposed in finally; the bitmap lives on in the cache and
                 // is returned.
-                iG = Graphics.FromImage(sampleImg);
-                iG.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
+                graphics = Graphics.FromImage(sampleImg);
+                graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
 
                 //Create Brush
                 Point pointTop = new Point(0, 0);
@@ -162,14 +162,14 @@ namespace JalvoBex.DataAccess
                     using (Brush brsh = new System.Drawing.Drawing2D.LinearGradientBrush(pointTop, pointBottom, bColor, Color.White))
                     {
                         //Draw Outter Ellipse
-                        iG.FillEllipse(brsh, 0, 0, eWidth, eHeight);
+                        graphics.FillEllipse(brsh, 0, 0, eWidth, eHeight);
                     }
                 }
 
                 //Draw Presence Icon Border
                 using (Pen pen = new Pen(Global.OuterCircleColor))
                 {
-                    iG.DrawEllipse(pen, 0, 0, eWidth, eHeight);
+                    graphics.DrawEllipse(pen, 0, 0, eWidth, eHeight);
                 }
 
                 // *** Inner Circle *** //
@@ -181,7 +181,7 @@ namespace JalvoBex.DataAccess
                         using (Brush brsh = new System.Drawing.Drawing2D.LinearGradientBrush(pointTop, pointBottom, ExtendedGraphics.InvertColor(bColor), Color.White))
                         {
                             //Draw Inner Ellipse
-                            iG.FillEllipse(brsh, pad - 1, pad - 1, eWidth - pad - noPresencePad, eHeight - pad - noPresencePad);
+                            graphics.FillEllipse(brsh, pad - 1, pad - 1, eWidth - pad - noPresencePad, eHeight - pad - noPresencePad);
 
                         }
                     }
@@ -190,7 +190,7 @@ namespace JalvoBex.DataAccess
                     using (Pen pen = new Pen(ExtendedGraphics.InvertColor(bColor)))
                     {
                         //Draw Inner Ellipse
-                        iG.DrawEllipse(pen, pad - 1, pad - 1, eWidth - pad - noPresencePad, eHeight - pad - noPresencePad);
+                        graphics.DrawEllipse(pen, pad - 1, pad - 1, eWidth - pad - noPresencePad, eHeight - pad - noPresencePad);
                     }
 
                 }
@@ -206,9 +206,9 @@ namespace JalvoBex.DataAccess
             }
             finally
             {
-                if (iG != null)
+                if (graphics != null)
                 {
-                    iG.Dispose();
+                    graphics.Dispose();
                 }
             }
             return sampleImg;

@@ -114,7 +114,7 @@ namespace JalvoBex.DataAccess
         }
         public override string GetReloadQuery(DataAccessEventArgs e)
         {
-            var lu = LastUpdated;
+            var oldLastUpdated = LastUpdated;
             // Start time is taken three minutes early and moved to server time, so changes made
             // while the query runs are fetched again next time instead of being missed.
             queryStartedDate = DateTime.Now.AddMinutes(-3) + BDBoard.ServerMinusClient;
@@ -125,9 +125,9 @@ namespace JalvoBex.DataAccess
             parameters.Add(new Item("blnShowGuests", (int)eb_GetUserStatusesblnShowGuests.Automatic));
             // Only changes since the last load are asked for, unless a full reload is requested or
             // nothing has loaded yet.
-            if (lu.HasValue && !e.ReloadAll)
+            if (oldLastUpdated.HasValue && !e.ReloadAll)
             {
-                parameters.Add(new Item("ContactLastUpdated", lu.Value.ToString("yyyy'-'MM'-'dd HH':'mm':'ss")));
+                parameters.Add(new Item("ContactLastUpdated", oldLastUpdated.Value.ToString("yyyy'-'MM'-'dd HH':'mm':'ss")));
             }
             return "Exec dbo.eb_GetUserStatuses " + daBoard.PrepareParameters(parameters);
         }

@@ -40,9 +40,9 @@ namespace JalvoBex.DataAccess
         {
             if (CurrentObject.IndexOf(contactSys) == -1)
             {
-                BDUserContact t = new BDUserContact();
-                t.contactSys = contactSys;
-                CurrentObject.list.Add(t);
+                BDUserContact userContact = new BDUserContact();
+                userContact.contactSys = contactSys;
+                CurrentObject.list.Add(userContact);
             }
         }
         /// <summary>
