@@ -62,14 +62,14 @@ namespace JalvoBex.DataAccess
             }
         }
 
+        /// <summary>
+        /// The plain constructor leaves both datasets null and both flags false.
+        /// </summary>
         public DataAccessEventArgs()
         {
 
         }
 
-        /// <summary>
-        /// The plain constructor leaves both datasets null and both flags false.
-        /// </summary>
         public DataAccessEventArgs(DataSet dsUpdateVersion, DataSet dsCopy)
         {
             this.dsUpdateVersion = dsUpdateVersion;
