@@ -478,26 +478,26 @@ namespace JalvoBex {
 				case SettingTypes.BoardFontSize:
 				case SettingTypes.ChatFontSize:
 					int v = (int)valueObj;
-					if(v > 64) valueObj = (int)64;
+					if(v > 64) valueObj = 64;
 					break;
 				case SettingTypes.ChatFontName:
 					if(string.IsNullOrEmpty((string)valueObj)) valueObj = itm.DefaultValueEx;
 					break;
 				case SettingTypes.RefreshInterval:
 					if(valueObj == null || (int)valueObj < 30) {
-						valueObj = (int)30;
+						valueObj = 30;
 					} else if((int)valueObj > 999) {
-						valueObj = (int)999;
+						valueObj = 999;
 					}
 					break;
 				case SettingTypes.MiniColumnsNumber:
 					int v1 = (int)valueObj;
-					if(v1 > 20) valueObj = (int)20;
+					if(v1 > 20) valueObj = 20;
 					break;
 				case SettingTypes.MiniViewColumnWidth:
 					int v2 = (int)valueObj;
-					if(v2 > 2000) valueObj = (int)2000;
-					else if(v2 < 20) valueObj = (int)20;
+					if(v2 > 2000) valueObj = 2000;
+					else if(v2 < 20) valueObj = 20;
 					break;
 				case SettingTypes.StandardColumnsVisible:
 					if(string.IsNullOrEmpty((string)valueObj)) valueObj = itm.DefaultValueEx;
@@ -509,7 +509,7 @@ namespace JalvoBex {
 				case SettingTypes.PaneWidth:
 				case SettingTypes.PaneHeight:
 					int v3 = (int)valueObj;
-					if(v3 < 100) valueObj = (int)100;
+					if(v3 < 100) valueObj = 100;
 					break;
 				case SettingTypes.MainFormSize:
 					Size sz = (Size)valueObj, defaultSz = (Size)itm.DefaultValueEx;
@@ -569,7 +569,7 @@ namespace JalvoBex {
 							case SettingTypes.AutoTentativeReturnStatus:
 							case SettingTypes.AutoBusyReturnStatus:
 							case SettingTypes.AutoOutOfOfficeReturnStatus:
-								itm.DefaultValueEx = (int)inID;
+								itm.DefaultValueEx = inID;
 								break;
 							case SettingTypes.DefLogoutStatus:
 							case SettingTypes.AutoDefaultSyncStatus:
@@ -577,18 +577,18 @@ namespace JalvoBex {
 							case SettingTypes.AutoTentativeSyncStatus:
 							case SettingTypes.AutoBusySyncStatus:
 							case SettingTypes.AutoOutOfOfficeSyncStatus:
-								itm.DefaultValueEx = (int)outID;
+								itm.DefaultValueEx = outID;
 								break;
 							case SettingTypes.DefIdleStatus:
 							case SettingTypes.DefLockStatus:
 							case SettingTypes.DefSuspendStatus:
-								itm.DefaultValueEx = (int)unavailID;
+								itm.DefaultValueEx = unavailID;
 								break;
 							case SettingTypes.DefOnCallStatus:
 								if(phoneID == -1) {
-									itm.DefaultValueEx = (int)inID;
+									itm.DefaultValueEx = inID;
 								} else {
-									itm.DefaultValueEx = (int)phoneID;
+									itm.DefaultValueEx = phoneID;
 								}
 								break;
 							default: break;
@@ -598,7 +598,7 @@ namespace JalvoBex {
 					if((int)itm.OrganizationUserSettingValueEx <= 0) itm.OrganizationUserSettingValueEx = itm.DefaultValueEx;
 					
 				} else if(itm.SettingValueType == SettingValueTypes.GroupsWithAllandMyFriends) {
-					if((int)itm.DefaultValueEx == 0) itm.DefaultValueEx = (int)-1;
+					if((int)itm.DefaultValueEx == 0) itm.DefaultValueEx = -1;
 					if((int)itm.UserSettingValueEx == 0) itm.UserSettingValueEx = itm.DefaultValueEx;
 					if((int)itm.OrganizationUserSettingValueEx == 0) itm.OrganizationUserSettingValueEx = itm.DefaultValueEx;
 				} else if(itm.SettingValueType == SettingValueTypes.ToolbarButtons) {
@@ -615,7 +615,7 @@ namespace JalvoBex {
 					if(string.IsNullOrEmpty(itm.UserSettingValue)) itm.UserSettingValueEx = itm.DefaultValueEx;
 					if(string.IsNullOrEmpty(itm.OrganizationUserSettingValue)) itm.OrganizationUserSettingValueEx = itm.DefaultValueEx;
 				} else if(itm.SettingType == SettingTypes.PaneHeight || itm.SettingType == SettingTypes.PaneWidth) {
-					if((int)itm.DefaultValueEx == 0) itm.DefaultValueEx = (int)100;
+					if((int)itm.DefaultValueEx == 0) itm.DefaultValueEx = 100;
 					if((int)itm.UserSettingValueEx == 0) itm.UserSettingValueEx = itm.DefaultValueEx;
 					if((int)itm.OrganizationUserSettingValueEx == 0) itm.OrganizationUserSettingValueEx = itm.DefaultValueEx;
 				}
@@ -1073,15 +1073,15 @@ namespace JalvoBex {
 				case SettingTypes.GuestViewColumnsVisible:
 				case SettingTypes.GuestViewColumnsSize:
 				case SettingTypes.GuestViewColumnsDisplayIndex:
-					return SettingItem.ConvertToValueType(SettingValueTypes.GuestViewColumns, (string)null, type);
+					return SettingItem.ConvertToValueType(SettingValueTypes.GuestViewColumns, null, type);
 				case SettingTypes.ResourceViewColumnsVisible:
 				case SettingTypes.ResourceViewColumnsSize:
 				case SettingTypes.ResourceViewColumnsDisplayIndex:
-					return SettingItem.ConvertToValueType(SettingValueTypes.ResourceViewColumns, (string)null, type);
+					return SettingItem.ConvertToValueType(SettingValueTypes.ResourceViewColumns, null, type);
 				case SettingTypes.WorkListViewColumnsVisible:
 				case SettingTypes.WorkListViewColumnsSize:
 				case SettingTypes.WorkListViewColumnsDisplayIndex:
-					return SettingItem.ConvertToValueType(SettingValueTypes.WorkListViewColumns, (string)null, type);
+					return SettingItem.ConvertToValueType(SettingValueTypes.WorkListViewColumns, null, type);
 				default: return default(T);
 			}
 		}
@@ -2165,7 +2165,7 @@ namespace JalvoBex {
 					if(string.IsNullOrEmpty(dir)) {
 						System.Reflection.Assembly assemblyInfo = System.Reflection.Assembly.GetExecutingAssembly();
 						Uri ub = new Uri(assemblyInfo.CodeBase);
-						dir = System.IO.Path.GetDirectoryName(ub.LocalPath.ToString());
+						dir = System.IO.Path.GetDirectoryName(ub.LocalPath);
 					}
 					return dir;
 				}
