@@ -2492,9 +2492,9 @@ namespace JalvoBex {
 				list.AddRange(StandardColumnsVisible.Split(new char[] { ',', ';', ' ' }, StringSplitOptions.RemoveEmptyEntries));
 				int itmIdx = list.Search(columnName);
 				if(itmIdx >= 0) {
-					if(value == false) list.RemoveAt(itmIdx);
+					if(!value) list.RemoveAt(itmIdx);
 				} else {
-					if(value == true) list.Add(columnName);
+					if(value) list.Add(columnName);
 				}
 				StandardColumnsVisible = JalvoBex.DABoard.List2String(list, ", ");
 			}
@@ -2527,9 +2527,9 @@ namespace JalvoBex {
 				int cnt = list.Count;
 				int itmIdx = list.Search(itemName);
 				if(itmIdx >= 0) {
-					if(!visible.HasValue || visible.Value == false) list.RemoveAt(itmIdx);
+					if(!visible.HasValue || !visible.Value) list.RemoveAt(itmIdx);
 				} else {
-					if(visible.HasValue && visible.Value == true) list.Add(itemName);
+					if(visible.HasValue && visible.Value) list.Add(itemName);
 				}
 				if(list.Count != cnt) ToolStripShowItems = JalvoBex.DABoard.List2String(list, ", ");
 				list.Clear();
@@ -2537,9 +2537,9 @@ namespace JalvoBex {
 				cnt = list.Count;
 				itmIdx = list.Search(itemName);
 				if(itmIdx >= 0) {
-					if(!visible.HasValue || visible.Value == true) list.RemoveAt(itmIdx);
+					if(!visible.HasValue || visible.Value) list.RemoveAt(itmIdx);
 				} else {
-					if(visible.HasValue && visible.Value == false) list.Add(itemName);
+					if(visible.HasValue && !visible.Value) list.Add(itemName);
 				}
 				if(list.Count != cnt) ToolStripHideItems = JalvoBex.DABoard.List2String(list, ", ");
 			}
@@ -2550,9 +2550,9 @@ namespace JalvoBex {
 				int cnt = list.Count;
 				int itmIdx = list.Search(itemName);
 				if(itmIdx >= 0) {
-					if(!visible.HasValue || visible.Value == false) list.RemoveAt(itmIdx);
+					if(!visible.HasValue || !visible.Value) list.RemoveAt(itmIdx);
 				} else {
-					if(visible.HasValue && visible.Value == true) list.Add(itemName);
+					if(visible.HasValue && visible.Value) list.Add(itemName);
 				}
 				if(list.Count != cnt) ToolStripShowItemsCompletely = JalvoBex.DABoard.List2String(list, ", ");
 				list.Clear();
@@ -2560,9 +2560,9 @@ namespace JalvoBex {
 				cnt = list.Count;
 				itmIdx = list.Search(itemName);
 				if(itmIdx >= 0) {
-					if(!visible.HasValue || visible.Value == true) list.RemoveAt(itmIdx);
+					if(!visible.HasValue || visible.Value) list.RemoveAt(itmIdx);
 				} else {
-					if(visible.HasValue && visible.Value == false) list.Add(itemName);
+					if(visible.HasValue && !visible.Value) list.Add(itemName);
 				}
 				if(list.Count != cnt) ToolStripHideItemsCompletely = JalvoBex.DABoard.List2String(list, ", ");
 			}
