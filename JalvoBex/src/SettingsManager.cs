@@ -167,9 +167,9 @@ namespace JalvoBex {
 			}
 		}
 		static void DACompanyUserSettings_DataChanged(Type type) {
-			foreach(SettingItemDB des in DACompanyUserSettings.CurrentObject.List) {
-				if(des.SettingType != SettingTypes.Undefined && des.SettingValueType != SettingValueTypes.Undefined) {
-					UpdateOrganizationSettingValueEx(des.SettingType, des.OrganizationUserSettingValueEx, des.Locked);
+			foreach(SettingItemDB dbItm in DACompanyUserSettings.CurrentObject.List) {
+				if(dbItm.SettingType != SettingTypes.Undefined && dbItm.SettingValueType != SettingValueTypes.Undefined) {
+					UpdateOrganizationSettingValueEx(dbItm.SettingType, dbItm.OrganizationUserSettingValueEx, dbItm.Locked);
 				}
 			}
 			if(DACompanyUserSettingsChanged != null) DACompanyUserSettingsChanged(type, EventArgs.Empty);
@@ -305,9 +305,9 @@ namespace JalvoBex {
 				}
 			}
 			//Convert Web Address
-			string s1 = GetUserSettingValueEx<string>(SettingTypes.WebAddress);
-			s1 = ConvertOldWebAddress(s1);
-			SetUserSettingValueEx(SettingTypes.WebAddress, s1);
+			string webAddress = GetUserSettingValueEx<string>(SettingTypes.WebAddress);
+			webAddress = ConvertOldWebAddress(webAddress);
+			SetUserSettingValueEx(SettingTypes.WebAddress, webAddress);
 		}
 		private static string ConvertOldWebAddress(string webAddr) {
 			string s = webAddr;
@@ -477,8 +477,8 @@ namespace JalvoBex {
 					break;
 				case SettingTypes.BoardFontSize:
 				case SettingTypes.ChatFontSize:
-					int v = (int)valueObj;
-					if(v > 64) valueObj = 64;
+					int fontSize = (int)valueObj;
+					if(fontSize > 64) valueObj = 64;
 					break;
 				case SettingTypes.ChatFontName:
 					if(string.IsNullOrEmpty((string)valueObj)) valueObj = itm.DefaultValueEx;
@@ -491,13 +491,13 @@ namespace JalvoBex {
 					}
 					break;
 				case SettingTypes.MiniColumnsNumber:
-					int v1 = (int)valueObj;
-					if(v1 > 20) valueObj = 20;
+					int columnCount = (int)valueObj;
+					if(columnCount > 20) valueObj = 20;
 					break;
 				case SettingTypes.MiniViewColumnWidth:
-					int v2 = (int)valueObj;
-					if(v2 > 2000) valueObj = 2000;
-					else if(v2 < 20) valueObj = 20;
+					int columnWidth = (int)valueObj;
+					if(columnWidth > 2000) valueObj = 2000;
+					else if(columnWidth < 20) valueObj = 20;
 					break;
 				case SettingTypes.StandardColumnsVisible:
 					if(string.IsNullOrEmpty((string)valueObj)) valueObj = itm.DefaultValueEx;
@@ -508,8 +508,8 @@ namespace JalvoBex {
 					break;
 				case SettingTypes.PaneWidth:
 				case SettingTypes.PaneHeight:
-					int v3 = (int)valueObj;
-					if(v3 < 100) valueObj = 100;
+					int paneSize = (int)valueObj;
+					if(paneSize < 100) valueObj = 100;
 					break;
 				case SettingTypes.MainFormSize:
 					Size sz = (Size)valueObj, defaultSz = (Size)itm.DefaultValueEx;
@@ -2164,8 +2164,8 @@ namespace JalvoBex {
 					string dir = SettingsManager.GetUserSettingValueEx<string>(SettingTypes.EBBoardOutlookAddInTargetDir);
 					if(string.IsNullOrEmpty(dir)) {
 						System.Reflection.Assembly assemblyInfo = System.Reflection.Assembly.GetExecutingAssembly();
-						Uri ub = new Uri(assemblyInfo.CodeBase);
-						dir = System.IO.Path.GetDirectoryName(ub.LocalPath);
+						Uri codeBaseUri = new Uri(assemblyInfo.CodeBase);
+						dir = System.IO.Path.GetDirectoryName(codeBaseUri.LocalPath);
 					}
 					return dir;
 				}
