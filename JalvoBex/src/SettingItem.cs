@@ -686,7 +686,7 @@ namespace JalvoBex
             if (String.IsNullOrEmpty(value)) return value;
             if (Char.IsLetter(value[0])) return value;
 
-            s = value.ToString().Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            s = value.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             for (int j = 0; j < s.Length; j++)
                 ar.Add(Convert.ToInt32(s[j]) > 0);
 
