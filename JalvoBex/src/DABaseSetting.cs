@@ -153,7 +153,6 @@ public static void SetValue(string keyName, string valueName, object value, Regi
 /// <param name="valueKind">Kind of the value.</param>
 /// <param name="useEncryption">if set to <c>true</c> [use encryption].</param>
 public static void SetValue(string keyName, string valueName, object value, RegistryValueKind valueKind, bool useEncryption) {
-    byte[] bValue = null;
     int index = -1;
     if (useCache) {
         index = cachedReg.BinarySearch(keyName + "\\" + valueName);
@@ -170,8 +169,7 @@ public static void SetValue(string keyName, string valueName, object value, Regi
     if (useEncryption) {
         // Encrypted values are always saved as Binary, whatever valueKind says, and as text, so a
         // later read gives back a decrypted value rather than the original type.
-        bValue = daEnc.Encrypt(Convert.ToString(value));
-        Registry.SetValue(keyName, valueName, bValue, RegistryValueKind.Binary);
+        Registry.SetValue(keyName, valueName, daEnc.Encrypt(Convert.ToString(value)), RegistryValueKind.Binary);
     }
     else {
         Registry.SetValue(keyName, valueName, value, valueKind);
