@@ -16,8 +16,7 @@ using JalvoBex.EIOBoardService;
 namespace JalvoBex
 {
     /// <summary>Sync-type options defines various states and options for syncing</summary>
-    public enum 
-        SyncEngineRunMode
+    public enum SyncEngineRunMode
     {
         /// <summary>
         /// Both directions of sync.

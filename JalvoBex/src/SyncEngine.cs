@@ -173,7 +173,7 @@ namespace JalvoBex
                         ReportProgress("Synchronization completed successfully.", 100);
                     }
                 }
-            } while (resync == true);
+            } while (resync);
         }
 
         private void UpdateDeviceSyncHistoryTable()
@@ -540,8 +540,7 @@ namespace JalvoBex
                 //UpdateRollCallDetails
                 Task.Factory.StartNew(() => Compare2Lists<BDRollCallDetails>(serverRollCallDetails, daLocal.GetRollCallDetailsQuery(), daLocal.InsertUpdateRollCallDetailsQuery, daLocal.DeleteRollCallDetailsQuery))
             };
-            Task[] taskarray = tasks.ToArray();
-            Task.WaitAll(taskarray);
+            Task.WaitAll(tasks.ToArray());
 
             foreach (var task in tasks)
             {
