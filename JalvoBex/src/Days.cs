@@ -97,7 +97,7 @@ namespace JalvoBex
 
                 rList.Add(l);
             }
-            ((System.Collections.ArrayList)rList).Sort();
+            rList.Sort();
             return rList;
         }
 

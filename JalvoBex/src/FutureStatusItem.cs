@@ -911,7 +911,7 @@ namespace JalvoBex
                 list.Add(item);
             }
 
-            ((ArrayList)list).Sort();
+            list.Sort();
             return list;
         }
 

@@ -108,7 +108,7 @@ namespace JalvoBex
                 }
                 objs.Add(obj);
             }
-            ((ArrayList)objs).Sort();
+            objs.Sort();
             return objs;
         }
 
