@@ -1027,16 +1027,16 @@ namespace JalvoBex
             // empty column produces.
             if (this.ResourceNameString != null && this.ResourceNameString.Length > 0)
             {
-                String rn = this.ResourceNameStringEx;
-                if (!string.IsNullOrEmpty(rn))
-                    description.AppendLine("Resources: " + rn);
+                String names = this.ResourceNameStringEx;
+                if (!string.IsNullOrEmpty(names))
+                    description.AppendLine("Resources: " + names);
             }
 
             if (this.ContactNameString != null && this.ContactNameString.Length > 0)
             {
-                String rn = this.ContactNameStringEx;
-                if (!string.IsNullOrEmpty(rn))
-                    description.AppendLine("Contacts: " + rn);
+                String names = this.ContactNameStringEx;
+                if (!string.IsNullOrEmpty(names))
+                    description.AppendLine("Contacts: " + names);
             }
 
             if (this.Recurrence)
@@ -1195,15 +1195,15 @@ namespace JalvoBex
             return
               ScheduleBase.GenerateSummary(
                   ScheduleType.Appointment,
-                  new DateTime?(DateTime.MinValue),
+                  DateTime.MinValue,
                   this.RecurringType,
-                  new DateTime?(this.DurationStartDate),
+                  this.DurationStartDate,
                   this.DurationEndDate,
                   this.DailyOccursEvery,
                   this.DailyFrequencyType,
-                  this.DailyOccursOnceTime.HasValue ? new TimeSpan?(new TimeSpan(this.DailyOccursOnceTime.Value.Hour, this.DailyOccursOnceTime.Value.Minute, this.DailyOccursOnceTime.Value.Second)) : new TimeSpan?(),
-                  this.DailyStartTime.HasValue ? new TimeSpan?(new TimeSpan(this.DailyStartTime.Value.Hour, this.DailyStartTime.Value.Minute, this.DailyStartTime.Value.Second)) : new TimeSpan?(),
-                  this.DailyEndTime.HasValue ? new TimeSpan?(new TimeSpan(this.DailyEndTime.Value.Hour, this.DailyEndTime.Value.Minute, this.DailyEndTime.Value.Second)) : new TimeSpan?(),
+                  this.DailyOccursOnceTime.HasValue ? new TimeSpan(this.DailyOccursOnceTime.Value.Hour, this.DailyOccursOnceTime.Value.Minute, this.DailyOccursOnceTime.Value.Second) : (TimeSpan?)null,
+                  this.DailyStartTime.HasValue ? new TimeSpan(this.DailyStartTime.Value.Hour, this.DailyStartTime.Value.Minute, this.DailyStartTime.Value.Second) : (TimeSpan?)null,
+                  this.DailyEndTime.HasValue ? new TimeSpan(this.DailyEndTime.Value.Hour, this.DailyEndTime.Value.Minute, this.DailyEndTime.Value.Second) : (TimeSpan?)null,
                   this.RecursEveryPeriod,
                   this.SelectedDayCode,
                   this.MonthlyFrequencyType,
