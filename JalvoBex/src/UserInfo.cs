@@ -792,10 +792,9 @@ namespace JalvoBex {
           if (ixRollCallTimestamp >= 0 && row[ixRollCallTimestamp] != null && row[ixRollCallTimestamp] != DBNull.Value) {
             ui[i].RollCallTimestamp = Convert.ToDateTime(row[ixRollCallTimestamp]);
             if (ui[i].RollCallTimestamp.HasValue) {
-              DateTime dt1 = ui[i].RollCallTimestamp.Value;
               // Years up to 1901 are treated as "no value" and stored as null. The same rule is
               // applied to the other timestamp columns below.
-              if (dt1.Year <= 1901) {
+              if (ui[i].RollCallTimestamp.Value.Year <= 1901) {
                 ui[i].RollCallTimestamp = null;
               }
             }
@@ -866,8 +865,7 @@ namespace JalvoBex {
           if (ixDOB >= 0 && row[ixDOB] != null && row[ixDOB] != DBNull.Value) {
             ui[i].DOB = Convert.ToDateTime(row[ixDOB]);
             if (ui[i].DOB.HasValue) {
-              DateTime dt1 = ui[i].DOB.Value;
-              if (dt1.Year <= 1901) {
+              if (ui[i].DOB.Value.Year <= 1901) {
                 ui[i].DOB = null;
               }
             }
@@ -938,8 +936,7 @@ namespace JalvoBex {
           if (ixAutoLocationUpdated >= 0 && row[ixAutoLocationUpdated] != null && row[ixAutoLocationUpdated] != DBNull.Value) {
             ui[i].AutoLocationUpdated = ConvertDT(row[ixAutoLocationUpdated]);
             if (ui[i].AutoLocationUpdated.HasValue) {
-              DateTime dt1 = ui[i].AutoLocationUpdated.Value;
-              if (dt1.Year <= 1901) {
+              if (ui[i].AutoLocationUpdated.Value.Year <= 1901) {
                 ui[i].AutoLocationUpdated = null;
               }
             }
@@ -948,8 +945,7 @@ namespace JalvoBex {
           if (ixLastMotionDetected >= 0 && row[ixLastMotionDetected] != null && row[ixLastMotionDetected] != DBNull.Value) {
             ui[i].LastMotionDetected = ConvertDT(row[ixLastMotionDetected]);
             if (ui[i].LastMotionDetected.HasValue) {
-              DateTime dt1 = ui[i].LastMotionDetected.Value;
-              if (dt1.Year <= 1901) {
+              if (ui[i].LastMotionDetected.Value.Year <= 1901) {
                 ui[i].LastMotionDetected = null;
               }
             }
@@ -958,8 +954,7 @@ namespace JalvoBex {
           if (ixLastPanicDetected >= 0 && row[ixLastPanicDetected] != null && row[ixLastPanicDetected] != DBNull.Value) {
             ui[i].LastPanicDetected = ConvertDT(row[ixLastPanicDetected]);
             if (ui[i].LastPanicDetected.HasValue) {
-              DateTime dt1 = ui[i].LastPanicDetected.Value;
-              if (dt1.Year <= 1901) {
+              if (ui[i].LastPanicDetected.Value.Year <= 1901) {
                 ui[i].LastPanicDetected = null;
               }
             }
@@ -1057,12 +1052,12 @@ namespace JalvoBex {
           }
 
           if (ixGroupSys >= 0 && row[ixGroupSys] != null && row[ixGroupSys] != DBNull.Value) {
-            int GroupSys = Convert.ToInt32(row[ixGroupSys]);
+            int groupSys = Convert.ToInt32(row[ixGroupSys]);
             // The list is filled with BinaryAdd and searched with BinarySearch, so every insert
             // must go through BinaryAdd. The check keeps a GroupSys already named in GroupSysList
             // from being added twice.
-            if (ui[i].GroupSysList.BinarySearch(GroupSys) < 0) {
-              ui[i].GroupSysList.BinaryAdd(GroupSys);
+            if (ui[i].GroupSysList.BinarySearch(groupSys) < 0) {
+              ui[i].GroupSysList.BinaryAdd(groupSys);
             }            
           }
 
@@ -1156,8 +1151,7 @@ namespace JalvoBex {
           if (ixWaitTimeStartDate >= 0 && row[ixWaitTimeStartDate] != null && row[ixWaitTimeStartDate] != DBNull.Value) {
             ui[i].WaitTimeStartDate = ConvertDT(row[ixWaitTimeStartDate]);
             if (ui[i].WaitTimeStartDate.HasValue) {
-              DateTime dt1 = ui[i].WaitTimeStartDate.Value;
-              if (dt1.Year <= 1901) {
+              if (ui[i].WaitTimeStartDate.Value.Year <= 1901) {
                 ui[i].WaitTimeStartDate = null;
               }
             }
@@ -1166,8 +1160,7 @@ namespace JalvoBex {
           if (ixWaitTimeEndDate >= 0 && row[ixWaitTimeEndDate] != null && row[ixWaitTimeEndDate] != DBNull.Value) {
             ui[i].WaitTimeEndDate = ConvertDT(row[ixWaitTimeEndDate]);
             if (ui[i].WaitTimeEndDate.HasValue) {
-              DateTime dt1 = ui[i].WaitTimeEndDate.Value;
-              if (dt1.Year <= 1901) {
+              if (ui[i].WaitTimeEndDate.Value.Year <= 1901) {
                 ui[i].WaitTimeEndDate = null;
               }
             }
@@ -1316,13 +1309,12 @@ namespace JalvoBex {
     public bool IsCounterFlashing() {
       if (Counter) {
         if (DateReturning.HasValue) {
-          TimeSpan ts = DateTime.Now - DateReturning.Value;
           // Once the return time has passed the counter no longer flashes. ColorCode switches to
           // the status's counter colour instead.
           if (DateTime.Now > DateReturning.Value) {
             return false;
           }
-          ts = DateReturning.Value - DateTime.Now;
+          TimeSpan ts = DateReturning.Value - DateTime.Now;
           // In the last 30 seconds before the return time the counter always flashes, whatever the
           // length of the absence.
           if (ts.TotalSeconds < 30) {
@@ -1476,7 +1468,7 @@ namespace JalvoBex {
             for (int i = 0; i < GroupSysList.Count; i++) {
               // Groups missing from the cached group list are skipped without leaving a gap in the
               // commas.
-              BDGroup grp = DAGroup.CurrentObject.ItemBySys(Convert.ToInt32(GroupSysList[i]));
+              BDGroup grp = DAGroup.CurrentObject.ItemBySys(GroupSysList[i]);
               if (grp != null) {
                 if (j > 0) {
                   buf.Append(", ");
