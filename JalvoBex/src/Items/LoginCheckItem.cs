@@ -189,7 +189,7 @@ namespace JalvoBex.Items
         public bool Intranet
         {
             // Any stored value other than 1 reads as false, so a 2 from the query is not intranet.
-            get { return intranet == 1 ? true : false; }
+            get { return intranet == 1; }
             set { intranet = value ? 1 : 0; }
         }
 
@@ -371,7 +371,7 @@ namespace JalvoBex.Items
             int showLunchTimesIndex = dt.Columns.IndexOf("ShowLunchTimes");
             int disableCalendarSyncIndex = dt.Columns.IndexOf("DisableCalendarSync");
             int disableEditDeleteFutureStatusIndex = dt.Columns.IndexOf("DisableEditDeleteFutureStatus");
-            int showCustomerLocationInStausCommentIndex = dt.Columns.IndexOf("ShowCustomerLocationInStatusComment");
+            int showCustomerLocationInStatusCommentIndex = dt.Columns.IndexOf("ShowCustomerLocationInStatusComment");
             int showCustomerLocationWithStatusIndex = dt.Columns.IndexOf("ShowCustomerLocationWithStatus");
             int showLocationWithStatusIndex = dt.Columns.IndexOf("ShowLocationWithStatus");
             int disableMyCustomersIndex = dt.Columns.IndexOf("DisableMyCustomers");
@@ -477,8 +477,8 @@ namespace JalvoBex.Items
                     info.disableCalendarSync = Convert.ToInt32(row[disableCalendarSyncIndex]);
                 if (disableEditDeleteFutureStatusIndex >= 0 && row[disableEditDeleteFutureStatusIndex] != null && !(row[disableEditDeleteFutureStatusIndex] is DBNull))
                     info.disableEditDeleteFutureStatus = Convert.ToInt32(row[disableEditDeleteFutureStatusIndex]);
-                if (showCustomerLocationInStausCommentIndex >= 0 && row[showCustomerLocationInStausCommentIndex] != null && !(row[showCustomerLocationInStausCommentIndex] is DBNull))
-                    info.showCustomerLocationInStatusComment = Convert.ToInt32(row[showCustomerLocationInStausCommentIndex]);
+                if (showCustomerLocationInStatusCommentIndex >= 0 && row[showCustomerLocationInStatusCommentIndex] != null && !(row[showCustomerLocationInStatusCommentIndex] is DBNull))
+                    info.showCustomerLocationInStatusComment = Convert.ToInt32(row[showCustomerLocationInStatusCommentIndex]);
                 if (showCustomerLocationWithStatusIndex >= 0 && row[showCustomerLocationWithStatusIndex] != null && !(row[showCustomerLocationWithStatusIndex] is DBNull))
                     info.showCustomerLocationWithStatus = Convert.ToInt32(row[showCustomerLocationWithStatusIndex]);
                 if (showLocationWithStatusIndex >= 0 && row[showLocationWithStatusIndex] != null && !(row[showLocationWithStatusIndex] is DBNull))
