@@ -55,8 +55,8 @@ namespace JalvoBex {
             DataTable dt = ds.Tables[0];
             // Sized to the row count up front, because every row yields exactly one entry, even a
             // row whose fields are all missing.
-            ArrayList<ChatOfflineMessages> cAR = new ArrayList<ChatOfflineMessages>(dt.Rows.Count);
-            ChatOfflineMessages cOC;
+            ArrayList<ChatOfflineMessages> messages = new ArrayList<ChatOfflineMessages>(dt.Rows.Count);
+            ChatOfflineMessages message;
             // Column positions are looked up once by name. IndexOf returns -1 for an absent
             // column, so a query that leaves a column out still loads, with that field kept at its
             // default.
@@ -65,25 +65,25 @@ namespace JalvoBex {
             int i_rawMessage = dt.Columns.IndexOf("RawMessage");
             int i_insertedDate = dt.Columns.IndexOf("InsertedDate");
             foreach (DataRow dr in dt.Rows) {
-                cOC = new ChatOfflineMessages();
+                message = new ChatOfflineMessages();
                 // DBNull values are skipped rather than converted, which leaves 0, null or
                 // DateTime.MinValue in place. A non-numeric value still makes Convert throw and
                 // aborts the whole list.
                 if (i_chatOfflineMessageSys >= 0 && dr[i_chatOfflineMessageSys] != null && !(dr[i_chatOfflineMessageSys] is System.DBNull)) {
-                    cOC.ChatOfflineMessageSys = Convert.ToInt32(dr[i_chatOfflineMessageSys]);
+                    message.ChatOfflineMessageSys = Convert.ToInt32(dr[i_chatOfflineMessageSys]);
                 }
                 if (i_recipientContactSys >= 0 && dr[i_recipientContactSys] != null && !(dr[i_recipientContactSys] is System.DBNull)) {
-                    cOC.RecipientContactSys = Convert.ToInt32(dr[i_recipientContactSys]);
+                    message.RecipientContactSys = Convert.ToInt32(dr[i_recipientContactSys]);
                 }
                 if (i_rawMessage >= 0 && dr[i_rawMessage] != null && !(dr[i_rawMessage] is System.DBNull)) {
-                    cOC.RawMessage = Convert.ToString(dr[i_rawMessage]);
+                    message.RawMessage = Convert.ToString(dr[i_rawMessage]);
                 }
                 if (i_insertedDate >= 0 && dr[i_insertedDate] != null && !(dr[i_insertedDate] is System.DBNull)) {
-                    cOC.InsertedDate = Convert.ToDateTime(dr[i_insertedDate]);
+                    message.InsertedDate = Convert.ToDateTime(dr[i_insertedDate]);
                 }
-                cAR.Add(cOC);
+                messages.Add(message);
             }
-            return cAR;
+            return messages;
         }
         #endregion 方法Method
     }//CN: END OF CLASS

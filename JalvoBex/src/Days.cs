@@ -69,7 +69,7 @@ namespace JalvoBex
             DataTable dt = ds.Tables[0];
             HelperLibrary.ArrayList<Days> rList = new HelperLibrary.ArrayList<Days>(dt.Rows.Count);
 
-            Days l;
+            Days day;
 
             // IndexOf returns -1 for a missing column, so an absent column leaves that property at
             // its default instead of throwing.
@@ -79,23 +79,23 @@ namespace JalvoBex
           
             foreach (DataRow dr in dt.Rows)
             {
-                l = new Days();
+                day = new Days();
 
                 // Null and DBNull cells are skipped, leaving DaySys at 0 and the names null.
                 if (daySysIndex != -1 && dr[daySysIndex] != null && dr[daySysIndex] != DBNull.Value)
                 {
-                    l.DaySys = Convert.ToInt32(dr[daySysIndex]);
+                    day.DaySys = Convert.ToInt32(dr[daySysIndex]);
                 }
                 if (dayLongNameIndex != -1 && dr[dayLongNameIndex] != null && dr[dayLongNameIndex] != DBNull.Value)
                 {
-                    l.DayLongName = Convert.ToString(dr[dayLongNameIndex]);
+                    day.DayLongName = Convert.ToString(dr[dayLongNameIndex]);
                 }
                 if (dayShortNameIndex != -1 && dr[dayShortNameIndex] != null && dr[dayShortNameIndex] != DBNull.Value)
                 {
-                    l.DayShortName = Convert.ToString(dr[dayShortNameIndex]);
+                    day.DayShortName = Convert.ToString(dr[dayShortNameIndex]);
                 }
 
-                rList.Add(l);
+                rList.Add(day);
             }
             rList.Sort();
             return rList;

@@ -71,8 +71,8 @@ namespace JalvoBex
                 return null;
             }
             DataTable dt = ds.Tables[0];
-            ArrayList<HoursOfOperation> objs = new ArrayList<HoursOfOperation>(dt.Rows.Count);
-            HoursOfOperation obj;
+            ArrayList<HoursOfOperation> items = new ArrayList<HoursOfOperation>(dt.Rows.Count);
+            HoursOfOperation item;
             // A missing column gives -1 here, and every check below then skips that field, so it
             // keeps its default (0 or DateTime.MinValue).
             Int32 organizationOperationHourSysPos = dt.Columns.IndexOf("OrganizationOperationHourSys");
@@ -83,33 +83,33 @@ namespace JalvoBex
 
             foreach (DataRow dr in dt.Rows)
             {
-                obj = new HoursOfOperation();
+                item = new HoursOfOperation();
                 // DBNull cells are skipped rather than converted, because Convert.ToInt32 and
                 // Convert.ToDateTime throw on DBNull.
                 if (organizationOperationHourSysPos >= 0 && dr[organizationOperationHourSysPos] != null && !(dr[organizationOperationHourSysPos] is DBNull))
                 {
-                    obj.OrganizationOperationHourSys = Convert.ToInt32(dr[organizationOperationHourSysPos]);
+                    item.OrganizationOperationHourSys = Convert.ToInt32(dr[organizationOperationHourSysPos]);
                 }
                 if (organizationSysPos >= 0 && dr[organizationSysPos] != null && !(dr[organizationSysPos] is DBNull))
                 {
-                    obj.OrganizationSys = Convert.ToInt32(dr[organizationSysPos]);
+                    item.OrganizationSys = Convert.ToInt32(dr[organizationSysPos]);
                 }
                 if (daySysPos >= 0 && dr[daySysPos] != null && !(dr[daySysPos] is DBNull))
                 {
-                    obj.DaySys = Convert.ToInt32(dr[daySysPos]);
+                    item.DaySys = Convert.ToInt32(dr[daySysPos]);
                 }
                 if (startTimePos >= 0 && dr[startTimePos] != null && !(dr[startTimePos] is DBNull))
                 {
-                    obj.StartTime = Convert.ToDateTime(dr[startTimePos]);
+                    item.StartTime = Convert.ToDateTime(dr[startTimePos]);
                 }
                 if (endTimePos >= 0 && dr[endTimePos] != null && !(dr[endTimePos] is DBNull))
                 {
-                    obj.EndTime = Convert.ToDateTime(dr[endTimePos]);
+                    item.EndTime = Convert.ToDateTime(dr[endTimePos]);
                 }
-                objs.Add(obj);
+                items.Add(item);
             }
-            objs.Sort();
-            return objs;
+            items.Sort();
+            return items;
         }
 
         public int CompareTo(object obj)
