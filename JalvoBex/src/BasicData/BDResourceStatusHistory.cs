@@ -7,8 +7,6 @@ using System.Collections;
 using HelperLibrary;
 using GlobalLibrary;
 using System.Drawing;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace JalvoBex.BasicData
 {

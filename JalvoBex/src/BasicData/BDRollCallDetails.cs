@@ -4,8 +4,6 @@ using System.Data;
 using System.Collections;
 using HelperLibrary;
 using GlobalLibrary;
-using System.Collections;
-using System.Collections.Generic;
 using HelperLibrary.Attributes;
 
 namespace JalvoBex.BasicData

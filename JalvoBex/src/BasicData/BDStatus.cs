@@ -5,7 +5,6 @@ using System.Data;
 using HelperLibrary;
 using GlobalLibrary;
 using System.Drawing;
-using System.Collections.Generic;
 
 namespace JalvoBex.BasicData
 {
