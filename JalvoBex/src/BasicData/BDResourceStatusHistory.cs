@@ -54,13 +54,13 @@ namespace JalvoBex.BasicData
 		{
 			// Only IsAvailable drives the text, so a record is shown "In Use" whenever it is not
 			// flagged available.
-			get { return IsAvailable == false ? "In Use" : "Available"; }
+			get { return !IsAvailable ? "In Use" : "Available"; }
 		}
 		public Color AvailabilityColor
 		{
 			// Light red for in use, light green for available; kept in step with Availability
 			// above.
-			get { return IsAvailable == false ? Color.FromArgb(255, 128, 128) : Color.FromArgb(128, 255, 128); }
+			get { return !IsAvailable ? Color.FromArgb(255, 128, 128) : Color.FromArgb(128, 255, 128); }
 		}
 
 		/// <summary>
