@@ -76,7 +76,7 @@ namespace JalvoBex.BasicData
 
 				// Reads a shared company setting on every get, so the name format follows that
 				// setting at the moment of reading.
-				if (DataAccess.DACompanySettings.Settings.SortOrder == 1)
+				if (DataAccess.DACompanySettings.Settings.SortOrder == (int)NameOrderTypes.FirstLastName)
 				{
 					if (!string.IsNullOrEmpty(FirstName))
 						sb.Append(FirstName);
