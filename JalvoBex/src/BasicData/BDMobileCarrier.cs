@@ -26,7 +26,7 @@ namespace JalvoBex.BasicData {
         }
 
         public override string ToString() {
-            return Convert.ToString(MobileCarrierName);
+            return MobileCarrierName;
         }
 
         /// <summary>
