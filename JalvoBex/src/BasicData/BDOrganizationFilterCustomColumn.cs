@@ -113,14 +113,12 @@ namespace JalvoBex.BasicData {
         /// one does not affect the other.
         /// </summary>
         public object Clone() {
-            BDOrganizationFilterCustomColumn result = new BDOrganizationFilterCustomColumn() {
+            return new BDOrganizationFilterCustomColumn() {
                 organizationFilterCustomColumnSys = this.organizationFilterCustomColumnSys,
                 organizationFilterSys = this.organizationFilterSys,
                 customColumnSys = this.customColumnSys,
                 allCustomColumnOptions = this.allCustomColumnOptions
             };
-
-            return result;
         }
         #endregion
     }
