@@ -65,7 +65,7 @@ namespace JalvoBex.BasicData
 				// Parses comma-separated ints, skipping empty parts: "9,,2,5" gives [2, 5, 9].
 				// Null gives an empty list, duplicates stay, and a non-numeric part throws
 				// FormatException.
-				var contacts = new List<int>((from s in (this.ContactSysList ?? string.Empty).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries) select Convert.ToInt32(s)));
+				var contacts = new List<int>(from s in (this.ContactSysList ?? string.Empty).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries) select Convert.ToInt32(s));
 				contacts.Sort();
 				// A new list replaces the old one, so a reference taken from Contacts earlier
 				// keeps the previous values.
