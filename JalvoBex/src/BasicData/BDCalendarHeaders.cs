@@ -199,12 +199,12 @@ namespace JalvoBex.BasicData
         /// <summary>
         /// Constructor
         /// </summary>
-        /// <param name="calednarSys">Calendar Header Sys</param>
+        /// <param name="calendarHeaderSys">Calendar Header Sys</param>
         /// <param name="calendarName">Calendar Name</param>
         /// <param name="globalCalendar">Global Calendar Bit</param>
-        public BDCalendarHeaders(int calednarSys, string calendarName, bool globalCalendar)
+        public BDCalendarHeaders(int calendarHeaderSys, string calendarName, bool globalCalendar)
         {
-            this.CalendarHeaderSys = calednarSys;
+            this.CalendarHeaderSys = calendarHeaderSys;
             this.CalendarName = calendarName;
             this.IsGlobalCalendar = globalCalendar;
         }
