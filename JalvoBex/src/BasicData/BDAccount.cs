@@ -125,7 +125,7 @@ namespace JalvoBex.BasicData
 		/// <returns></returns>
 		public override string ToString()
 		{
-			return Convert.ToString(AccountName);
+			return AccountName;
 		}
 
 

@@ -67,7 +67,7 @@ namespace JalvoBex.BasicData
 		/// <returns></returns>
 		public override string ToString()
 		{
-			return AccountRepresentativeDescription == null ? "" : AccountRepresentativeDescription.ToString();
+			return AccountRepresentativeDescription == null ? "" : AccountRepresentativeDescription;
 		}
 		#endregion
 	}

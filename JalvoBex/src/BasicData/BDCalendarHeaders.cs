@@ -288,7 +288,7 @@ namespace JalvoBex.BasicData
 
         public override string ToString()
         {
-            return this.CalendarName == null ? "" : this.CalendarName.ToString();
+            return this.CalendarName == null ? "" : this.CalendarName;
         }
     }
 }
