@@ -295,7 +295,7 @@ namespace JalvoBex.BasicData
                     return 0;
                 else
                     return -1;
-            if ((y == null || y is DBNull))
+            if (y == null || y is DBNull)
                 return 1;
 
             BDExportColumn xCol = (BDExportColumn)x;
