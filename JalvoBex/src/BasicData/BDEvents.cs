@@ -405,7 +405,7 @@ namespace JalvoBex.BasicData
             ScheduleRecurrentType recurringType = RecurringType;
 
             // DurationStartDate is non-nullable, so the summary always receives a start date.
-            DateTime? durationStartDate = new DateTime?(DurationStartDate);
+            DateTime? durationStartDate = DurationStartDate;
             DateTime? durationEndDate = DurationEndDate;
             int? dailyOccursEvery = DailyOccursEvery;
 
