@@ -927,10 +927,10 @@ namespace JalvoBex
         {
             string location = null;
             string account = null;
-            string location2 = null;
+            string receptionistComment = null;
 
             // get location
-            BDStatus.ParseFormatedComment(Comment, out location, out account, out location2);
+            BDStatus.ParseFormatedComment(Comment, out location, out account, out receptionistComment);
 
             // get correct location record
             if (LocationSys <= 0 && !string.IsNullOrEmpty(location))
@@ -954,19 +954,19 @@ namespace JalvoBex
         }
 
         /// <summary>
-        /// Keeps the location, account and second location already written in Comment, and replaces
-        /// only the free text with newComment.
+        /// Keeps the location, account and receptionist comment already written in Comment, and
+        /// replaces only the free text with newComment.
         /// </summary>
         public string GenerateFormatedStatusComment(string newComment)
         {
             string newLocation = null;
             string newAccount = null;
-            string location2 = null;
+            string receptionistComment = null;
 
             // get location
-            BDStatus.ParseFormatedComment(this.Comment, out newLocation, out newAccount, out location2);
+            BDStatus.ParseFormatedComment(this.Comment, out newLocation, out newAccount, out receptionistComment);
 
-            return BDStatus.GetFormatedComment(newLocation, newComment, newAccount, location2);
+            return BDStatus.GetFormatedComment(newLocation, newComment, newAccount, receptionistComment);
         }
 
 
@@ -979,7 +979,6 @@ namespace JalvoBex
         {
             string newLocation = string.Empty;
             string newCustomer = string.Empty;
-            string location2 = string.Empty;
 
             StringBuilder sb = new StringBuilder();
 
