@@ -266,7 +266,7 @@ namespace JalvoBex.BasicData
 			// is on with a positive duration, that many seconds are added to initialDT, or to now
 			// when initialDT is null, e.g. 1800 added to 09:00 gives 09:30. When it is on with a
 			// duration of zero or less, the result is null even if initialDT was given.
-			DateTime? dt = null;
+			DateTime? dt;
 
 			if (DefaultReturnTime)
 			{
@@ -389,7 +389,7 @@ namespace JalvoBex.BasicData
 			// method returns "HQ" and str becomes "Lunch". If str is empty, a flag is empty, or no
 			// end flag follows the start flag, it returns empty and leaves str as it was.
 			string tmpString = string.Empty;
-			int indexOfStartFlag = -1;
+			int indexOfStartFlag;
 			int indexOfEndFlag = -1;
 
 			if (string.IsNullOrEmpty(str)   || 
