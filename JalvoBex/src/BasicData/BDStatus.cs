@@ -336,16 +336,16 @@ namespace JalvoBex.BasicData
 			{
 				// Only the last occurrence of each marker is removed, and the space next to it
 				// stays.
-				int j = comment.LastIndexOf(AutoStatusUpdate);
-				if (j >= 0)
+				int markerIndex = comment.LastIndexOf(AutoStatusUpdate);
+				if (markerIndex >= 0)
 				{
-					comment = comment.Remove(j, AutoStatusUpdate.Length);
+					comment = comment.Remove(markerIndex, AutoStatusUpdate.Length);
 				}
 
-				j = comment.LastIndexOf(ReturnTimeExpired);
-				if (j >= 0)
+				markerIndex = comment.LastIndexOf(ReturnTimeExpired);
+				if (markerIndex >= 0)
 				{
-					comment = comment.Remove(j, ReturnTimeExpired.Length);
+					comment = comment.Remove(markerIndex, ReturnTimeExpired.Length);
 				}
 			}
 
@@ -388,7 +388,7 @@ namespace JalvoBex.BasicData
 			// trimming the result. For example, with "[HQ] Lunch" and flags "[" and "]", the
 			// method returns "HQ" and str becomes "Lunch". If str is empty, a flag is empty, or no
 			// end flag follows the start flag, it returns empty and leaves str as it was.
-			string tmpString = string.Empty;
+			string textBetween = string.Empty;
 			int indexOfStartFlag;
 			int indexOfEndFlag = -1;
 
@@ -396,7 +396,7 @@ namespace JalvoBex.BasicData
 				string.IsNullOrEmpty(startFlag) || 
 				string.IsNullOrEmpty(endFlag))
 			{
-				return tmpString;
+				return textBetween;
 			}
 
 			// get the index of the startFlag
@@ -416,15 +416,15 @@ namespace JalvoBex.BasicData
 			// And rebulid the rest of the string.
 			if (indexOfEndFlag > indexOfStartFlag)
 			{
-				int j = indexOfStartFlag + startFlag.Length;
+				int textStart = indexOfStartFlag + startFlag.Length;
 
 				// Extract the characters in between the two flags. 
-				tmpString = str.Substring(j, indexOfEndFlag - j);
+				textBetween = str.Substring(textStart, indexOfEndFlag - textStart);
 
 				// Remove startFlag and endFlag from the string.
 				str = str.Remove(indexOfStartFlag, indexOfEndFlag + endFlag.Length - indexOfStartFlag).Trim();
 			}
-			return tmpString;
+			return textBetween;
 		}
 
 		/// <summary>
