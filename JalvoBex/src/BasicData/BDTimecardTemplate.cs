@@ -85,7 +85,7 @@ namespace JalvoBex.BasicData
 		}
 
 		/// <summary>
-		/// IsTemplateDelemiterTab
+		/// IsTemplateDelimiterTab
 		/// </summary>
 		public bool IsTemplateDelimiterTab
 		{
