@@ -333,7 +333,7 @@ namespace JalvoBex.BasicData
         {
             // Null or DBNull sorts first and two such values are equal. Otherwise records are
             // ordered by UserSys; a non-BDLoginCheck argument throws InvalidCastException.
-            int returnValue = 0;
+            int returnValue;
 
             if (x == null || x is DBNull)
             {
