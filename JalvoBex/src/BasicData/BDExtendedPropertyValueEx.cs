@@ -76,16 +76,15 @@ namespace JalvoBex.BasicData
         /// </summary>
         public static T GetValue<T>(this IEnumerable<IBDExtendedPropertyValue> collection, ExtendedProperties extendedProperty, T defaultValue = default(T))
         {
-            var result = defaultValue;
             if (collection == null)
             {
-                return result;
+                return defaultValue;
             }
 
             var ep = collection.FirstOrDefault(extendedProperty);
             if (ep == null)
             {
-                return result;
+                return defaultValue;
             }
 
             return ep.GetValue(defaultValue);
@@ -261,16 +260,15 @@ namespace JalvoBex.BasicData
         /// </summary>
         public static T GetDefaultValue<T>(this IEnumerable<BDExtendedProperty> collection, ExtendedProperties extendedProperty, T defaultValue = default(T))
         {
-            var result = defaultValue;
             if (collection == null)
             {
-                return result;
+                return defaultValue;
             }
 
             var item = collection.FirstOrDefault(x => x.ExtendedProperty == extendedProperty);
             if (item == null)
             {
-                return result;
+                return defaultValue;
             }
             return item.GetDefaultValue(defaultValue);
         }
