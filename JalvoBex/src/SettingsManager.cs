@@ -2471,10 +2471,9 @@ namespace JalvoBex {
 					SetStandardColumnsVisible(col.StandardColumn.Value, value);
 					return;
 				}
-				int cIdx = -1;
 				if(GetStandardColumnsVisible(col) != value) {
 					MapArrayList<int, bool> s = CustomColumnsVisible;
-					cIdx = s.BinarySearch(col.CustomColumnSys);
+					int cIdx = s.BinarySearch(col.CustomColumnSys);
 					if(cIdx < 0) {
 						cIdx = s.BinaryAdd(col.CustomColumnSys, value);
 					} else {
