@@ -90,7 +90,7 @@ public static object GetValue(string keyName, string valueName, object defaultVa
 /// <returns>Value</returns>
 public static object GetValue(string keyName, string valueName, object defaultValue, bool useEncryption, bool discardCache) {
     // The cache is keyed by key and value name, so each key keeps its own entry.
-    object result = null;
+    object result;
     int index = -1;
     if (useCache) {
         // BinarySearch returns a negative index on a miss, and BinaryAdd keeps the list sorted so

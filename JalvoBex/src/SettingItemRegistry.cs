@@ -364,7 +364,7 @@ namespace JalvoBex
         {
             if (SettingType == SettingTypes.AutoStartEBApplication)
             {
-                bool b = false;
+                bool b;
                 if (value is bool)
                     b = (bool)value;
                 else
