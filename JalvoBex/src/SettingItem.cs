@@ -445,8 +445,8 @@ namespace JalvoBex
                         // bare name uses the default font size.
                         if (value.Contains(Separator))
                         {
-                            string[] s = value.Split(new string[] { Separator }, StringSplitOptions.RemoveEmptyEntries);
-                            return new Font(s[0], (float)Convert.ToDouble(s[1], System.Globalization.CultureInfo.InvariantCulture), (FontStyle)Convert.ToInt32(s[2]), (GraphicsUnit)Convert.ToInt32(s[3]), Convert.ToByte(s[4]), AdvConvert.ToBoolean(s[5]));
+                            string[] fontParts = value.Split(new string[] { Separator }, StringSplitOptions.RemoveEmptyEntries);
+                            return new Font(fontParts[0], (float)Convert.ToDouble(fontParts[1], System.Globalization.CultureInfo.InvariantCulture), (FontStyle)Convert.ToInt32(fontParts[2]), (GraphicsUnit)Convert.ToInt32(fontParts[3]), Convert.ToByte(fontParts[4]), AdvConvert.ToBoolean(fontParts[5]));
                         }
                         else
                             return new Font(value, SystemFonts.DefaultFont.Size);
@@ -457,13 +457,13 @@ namespace JalvoBex
 
                     case SettingValueTypes.Size:
                         if (value.Length == 0) return new Size();
-                        string[] w = value.Split(new string[] { Separator }, StringSplitOptions.RemoveEmptyEntries);
-                        return new Size(Convert.ToInt32(w[0]), Convert.ToInt32(w[1]));
+                        string[] sizeParts = value.Split(new string[] { Separator }, StringSplitOptions.RemoveEmptyEntries);
+                        return new Size(Convert.ToInt32(sizeParts[0]), Convert.ToInt32(sizeParts[1]));
 
                     case SettingValueTypes.Point:
                         if (value.Length == 0) return new Point();
-                        string[] p = value.Split(new string[] { Separator }, StringSplitOptions.RemoveEmptyEntries);
-                        return new Point(Convert.ToInt32(p[0]), Convert.ToInt32(p[1]));
+                        string[] pointParts = value.Split(new string[] { Separator }, StringSplitOptions.RemoveEmptyEntries);
+                        return new Point(Convert.ToInt32(pointParts[0]), Convert.ToInt32(pointParts[1]));
 
                     case SettingValueTypes.ScheduleViewTypes:
                         return ParseEnum<ScheduleViewTypes>(value);
