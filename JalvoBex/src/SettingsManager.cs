@@ -310,15 +310,15 @@ namespace JalvoBex {
 			SetUserSettingValueEx(SettingTypes.WebAddress, webAddress);
 		}
 		private static string ConvertOldWebAddress(string webAddr) {
-			string s = webAddr;
+			string convertedAddress = webAddr;
 			if(!string.IsNullOrWhiteSpace(webAddr)) {
 				if(webAddr.ToLower().Contains("://oldservice.example") || webAddr.ToLower().Contains("www.oldservice.example")) {
 					if(!webAddr.ToLower().Contains("v10test.oldservice.example") && !webAddr.ToLower().Contains("v10staging.oldservice.example")) {
-						s = "https://cloud.newservice.example";
+						convertedAddress = "https://cloud.newservice.example";
 					}
 				}               
 			}
-			return s;
+			return convertedAddress;
 		}
 		public static void SaveUserSettings() {
 			ArrayList<ISettingItemDB> dbItmList = new ArrayList<ISettingItemDB>();
@@ -1924,19 +1924,19 @@ namespace JalvoBex {
 				set { SettingsManager.SetUserSettingValueEx(SettingTypes.SelectedCalendarResources, value); }
 			}
 			public List<int> GetSelectedCalendarResources() {
-				List<int> l = new List<int>();
+				List<int> resourceKeys = new List<int>();
 				if(!string.IsNullOrEmpty(SelectedCalendarResources)) {
 					int i;
 					string[] strArr = SelectedCalendarResources.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
 					if(strArr != null) {
 						foreach(string s in strArr) {
 							if(int.TryParse(s, out i)) {
-								l.Add(i);
+								resourceKeys.Add(i);
 							}
 						}
 					}
 				}
-				return l;
+				return resourceKeys;
 			}
 			public void SetSelectedCalendarResources(List<int> list) {
 				SelectedCalendarResources = list == null ? string.Empty : DABoard.List2String(list, ",");
@@ -2368,9 +2368,9 @@ namespace JalvoBex {
 				}
 			}
 			public int GetStandardColumnsSize(StandardColumns col) {
-				int r = StandardColumnsSize[(int)col];
-				if(col == StandardColumns.Priority && r == 100) r = 30;
-				return r;
+				int size = StandardColumnsSize[(int)col];
+				if(col == StandardColumns.Priority && size == 100) size = 30;
+				return size;
 			}
 			public void SetStandardColumnsSize(JalvoBex.BasicData.BDCustomColumns col, int value) {
 				if(col.StandardColumn.HasValue) {
