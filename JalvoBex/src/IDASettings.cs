@@ -59,7 +59,7 @@ namespace JalvoBex
         /// </summary>
         string ReadNoteColumns { get; set; }
         /// <summary>
-        /// Preference of display index of standard columns. Please use StandardColumnsDisplayIndex function to get the correct display index of the column that we want to know.
+        /// Preference of display index of standard columns. Please use GetStandardColumnsDisplayIndex function to get the correct display index of the column that we want to know.
         /// </summary>
         int[] StandardColumnsDisplayIndex { get; set; }
         /// <summary>
@@ -67,7 +67,7 @@ namespace JalvoBex
         /// </summary>
         MapArrayList<int, int> CustomColumnsDisplayIndex { get; set; }
         /// <summary>
-        /// Preference of size(width) of standard columns. Please use StandardColumnsSize function to get the correct size of the column that we want to know.
+        /// Preference of size(width) of standard columns. Please use GetStandardColumnsSize function to get the correct size of the column that we want to know.
         /// </summary>
         int[] StandardColumnsSize { get; set; }
         /// <summary>
@@ -867,11 +867,11 @@ namespace JalvoBex
         /// </summary>
         Dictionary<string, object> GuestViewColumnsDisplayIndex { get; set; }
         /// <summary>
-        /// Preference of size(width) of standard columns.
+        /// Preference of size(width) of guest view columns.
         /// </summary>
         Dictionary<string, object> GuestViewColumnsSize { get; set; }
         /// <summary>
-        /// Visible standard columns.
+        /// Visible guest view columns.
         /// </summary>
         Dictionary<string, object> GuestViewColumnsVisible { get; set; }
         /// <summary>

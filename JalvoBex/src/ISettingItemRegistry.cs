@@ -42,7 +42,7 @@ namespace JalvoBex
         /// <summary>
         /// Saves user setting value to the registry.
         /// </summary>
-        /// <param name="isUserSetting">If true, load the user setting, otherwise load the organization user setting.</param>
+        /// <param name="isUserSetting">If true, save the user setting, otherwise save the organization user setting.</param>
         void Save(bool isUserSetting);
         #endregion
     }
