@@ -128,7 +128,7 @@ namespace JalvoBex
                     // place instead of making Enum.Parse throw.
                     if (Enum.IsDefined(typeof(SettingGroupTypes), settingGroupType))
                     {
-                        obj.SettingGroupType = (SettingGroupTypes)(Enum.Parse(typeof(SettingGroupTypes), settingGroupType));
+                        obj.SettingGroupType = (SettingGroupTypes)Enum.Parse(typeof(SettingGroupTypes), settingGroupType);
                     }
                 }
                 objs.Add(obj);
