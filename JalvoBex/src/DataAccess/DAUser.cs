@@ -407,10 +407,6 @@ namespace JalvoBex.DataAccess
                 ms.Dispose();
                 return null;
             }
-            finally
-            {
-                ms = null;
-            }
 
 
         }
@@ -472,7 +468,6 @@ namespace JalvoBex.DataAccess
                 {
                     dir.Create();
                 }
-                dir = null;
                 if (CurrentObject != null && CurrentObject.List != null)
                 {
                     lock (CurrentObject.List)
@@ -516,10 +511,6 @@ namespace JalvoBex.DataAccess
                             catch (Exception ex)
                             {
                                 Trace.WriteLine(new ArgumentException(string.Format("Invalid Thumbnail Data '{0}'", item.ContactPictureLocation), ex));
-                            }
-                            finally
-                            {
-                                ms = null;
                             }
                         }
                     }

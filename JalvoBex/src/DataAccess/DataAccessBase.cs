@@ -118,7 +118,6 @@ namespace JalvoBex.DataAccess
             DirectoryInfo directoryInfo = new DirectoryInfo(this.CacheDirectory);
             if (!directoryInfo.Exists)
                 directoryInfo.Create();
-            directoryInfo = null;
             // FileMode.Create truncates an existing file, so a failed write leaves a partial file
             // behind. TryLoadCache then fails when it reads the header.
             using (BinaryWriter binaryWriter = new BinaryWriter(File.Open(this.CacheFileName, FileMode.Create)))
