@@ -46,7 +46,6 @@ namespace JalvoBex.DataAccess
             {
                 LastUpdated = LastUpdated > DAUser.CurrentObject.LastUpdated ? LastUpdated : DAUser.CurrentObject.LastUpdated.Value;
             }
-            DateTime oldLastUpdated = LastUpdated;
             // The next mark is three minutes before this query, in server time, so changes made
             // while it runs are fetched again. A client clock of 12:00 with the server one minute
             // behind gives 11:56.
@@ -56,7 +55,7 @@ namespace JalvoBex.DataAccess
             return "Exec dbo.eb_GetUserStatuses " + daBoard.PrepareParameters(DABoard.GetParameters(new object[]
                                                                                 {
                                                                                     "OrganizationSys", daBoard.CurrentUser.OrganizationSys, 
-                                                                                    "StatusLastUpdated", oldLastUpdated.ToString("yyyy'-'MM'-'dd HH':'mm':'ss"),
+                                                                                    "StatusLastUpdated", LastUpdated.ToString("yyyy'-'MM'-'dd HH':'mm':'ss"),
                                                                                     "blnShowGuests", (int) eb_GetUserStatusesblnShowGuests.Automatic,
                                                                                     "RequestWaitTime", IsWaitTimeColumnVisibleInStandardView
                                                                                 }));
@@ -72,14 +71,13 @@ namespace JalvoBex.DataAccess
             {
                 LastUpdated = LastUpdated > DAUser.CurrentObject.LastUpdated ? LastUpdated : DAUser.CurrentObject.LastUpdated.Value;
             }
-            DateTime oldLastUpdated = LastUpdated;
             queryStartedDate = DateTime.Now.AddMinutes(-3) + BDBoard.ServerMinusClient;
             if (getCustCols)
             {
                 return "Exec dbo.eb_GetUserStatuses " + daBoard.PrepareParameters(DABoard.GetParameters(new object[]
                                                                                     {
                                                                                         "OrganizationSys", daBoard.CurrentUser.OrganizationSys, 
-                                                                                        "StatusLastUpdated", oldLastUpdated.ToString("yyyy'-'MM'-'dd HH':'mm':'ss"),
+                                                                                        "StatusLastUpdated", LastUpdated.ToString("yyyy'-'MM'-'dd HH':'mm':'ss"),
                                                                                         "blnShowGuests", (int) eb_GetUserStatusesblnShowGuests.Automatic,
                                                                                         "RequestWaitTime", IsWaitTimeColumnVisibleInStandardView,                                       
                                                                                         "TimeZoneOffset", daBoard.ClientTimeZoneOffset.TotalMinutes,
@@ -89,7 +87,7 @@ namespace JalvoBex.DataAccess
             return "Exec dbo.eb_GetUserStatuses " + daBoard.PrepareParameters(DABoard.GetParameters(new object[]
                                                                                 {
                                                                                     "OrganizationSys", daBoard.CurrentUser.OrganizationSys, 
-                                                                                    "StatusLastUpdated", oldLastUpdated.ToString("yyyy'-'MM'-'dd HH':'mm':'ss"),
+                                                                                    "StatusLastUpdated", LastUpdated.ToString("yyyy'-'MM'-'dd HH':'mm':'ss"),
                                                                                     "blnShowGuests", (int) eb_GetUserStatusesblnShowGuests.Automatic,
                                                                                     "TimeZoneOffset", daBoard.ClientTimeZoneOffset.TotalMinutes,
                                                                                     "RequestWaitTime", IsWaitTimeColumnVisibleInStandardView
