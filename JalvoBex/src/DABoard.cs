@@ -118,7 +118,7 @@ namespace JalvoBex
                 case TypeCode.Boolean:
                     return (bool)value ? "1" : "0";
                 case TypeCode.DateTime:
-                    return Quote(((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
+                    return Quote(((DateTime)value).ToString(Globals.DateTimeDBFormat, CultureInfo.InvariantCulture));
                 case TypeCode.Char:
                 case TypeCode.String:
                 case TypeCode.Object:
@@ -226,7 +226,7 @@ namespace JalvoBex
                     if (column != null && column.AutoAccountForTimezone && (column.SettingValueType == SettingValueTypes.DateTime || column.SettingValueType == SettingValueTypes.Time)
                         && DateTime.TryParse(text, out value))
                     {
-                        row[valueIndex] = (value - BDBoard.ServerMinusClient).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+                        row[valueIndex] = (value - BDBoard.ServerMinusClient).ToString(Globals.DateTimeDBFormat, CultureInfo.InvariantCulture);
                     }
                 }
             }
