@@ -925,9 +925,9 @@ namespace JalvoBex
         /// </summary>
         protected void CheckLocationAndAccount()
         {
-            string location = null;
-            string account = null;
-            string receptionistComment = null;
+            string location;
+            string account;
+            string receptionistComment;
 
             // get location
             BDStatus.ParseFormatedComment(Comment, out location, out account, out receptionistComment);
@@ -959,14 +959,14 @@ namespace JalvoBex
         /// </summary>
         public string GenerateFormatedStatusComment(string newComment)
         {
-            string newLocation = null;
-            string newAccount = null;
-            string receptionistComment = null;
+            string location;
+            string account;
+            string receptionistComment;
 
             // get location
-            BDStatus.ParseFormatedComment(this.Comment, out newLocation, out newAccount, out receptionistComment);
+            BDStatus.ParseFormatedComment(this.Comment, out location, out account, out receptionistComment);
 
-            return BDStatus.GetFormatedComment(newLocation, newComment, newAccount, receptionistComment);
+            return BDStatus.GetFormatedComment(location, newComment, account, receptionistComment);
         }
 
 
@@ -977,8 +977,8 @@ namespace JalvoBex
         /// </summary>
         public string GetFutureStatusAppointmentDescription(bool isGlobal)
         {
-            string newLocation = string.Empty;
-            string newCustomer = string.Empty;
+            string locationName = string.Empty;
+            string customerName = string.Empty;
 
             StringBuilder sb = new StringBuilder();
 
@@ -992,19 +992,19 @@ namespace JalvoBex
             }
 
             BDLocation location = DALocation.CurrentObject.ItemBySys(this.locationSys);
-            if (location != null) { newLocation = location.LocationName; }
+            if (location != null) { locationName = location.LocationName; }
 
-            if (!String.IsNullOrEmpty(newLocation))
+            if (!String.IsNullOrEmpty(locationName))
             {
-                sb.Append(string.Format("{0}Location: {1}", Environment.NewLine, newLocation));
+                sb.Append(string.Format("{0}Location: {1}", Environment.NewLine, locationName));
             }
 
-            BDAccount newAccount = DAAccount.CurrentObject.ItemBySys(this.accountSys);
-            if (newAccount != null) { newCustomer = newAccount.AccountName; }
+            BDAccount account = DAAccount.CurrentObject.ItemBySys(this.accountSys);
+            if (account != null) { customerName = account.AccountName; }
 
-            if (!String.IsNullOrEmpty(newCustomer))
+            if (!String.IsNullOrEmpty(customerName))
             {
-                sb.Append(string.Format("{0}Customer: {1}", Environment.NewLine, newCustomer));
+                sb.Append(string.Format("{0}Customer: {1}", Environment.NewLine, customerName));
             }
 
             return sb.ToString();
