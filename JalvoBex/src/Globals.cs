@@ -779,8 +779,8 @@ namespace JalvoBex {
             // For a startup path of C:\Apps\Kiosk, the logos are looked for in C:\Apps and not in
             // C:\Apps\Kiosk.
             FileInfo startupInfo = new FileInfo(Application.StartupPath);
-            string fileName = null;
-            Image image = null;
+            string fileName;
+            Image image;
             // The order of this list sets the priority. If LeftLogo.gif and LeftLogo.png both
             // exist, the .gif is used. A file that exists but cannot be loaded does not end the
             // search, because the next extension is still tried. On a default Windows file system

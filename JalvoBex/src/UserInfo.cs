@@ -1216,9 +1216,9 @@ namespace JalvoBex {
 
     #region DateFormatHandling
     public string GetLastUpdateDateTime() {
-      string dateFormat = null;
-      string timeFormat = null;
-      string separator = null;
+      string dateFormat;
+      string timeFormat;
+      string separator;
       if (dtfLastUpdated != null && dtfLastUpdated.TrySplitDateTimeFormat(out dateFormat, out timeFormat, out separator)) {
         return GetLastUpdateDateTime(dateFormat, timeFormat, separator);
       }
@@ -1490,9 +1490,9 @@ namespace JalvoBex {
       if (DABoard.CurrentObject.InStatusSys == StatusSys) {
         return string.Empty;
       }
-      string dateFormat = null;
-      string timeFormat = null;
-      string separator = null;
+      string dateFormat;
+      string timeFormat;
+      string separator;
       if (dtfReturningDateTime != null && dtfReturningDateTime.TrySplitDateTimeFormat(out dateFormat, out timeFormat, out separator)) {
         return GetReturningDateTime(dateFormat, timeFormat, separator);
       }
