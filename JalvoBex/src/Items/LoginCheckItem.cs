@@ -470,7 +470,7 @@ namespace JalvoBex.Items
                     info.hideStatusHistory = Convert.ToInt32(row[hideStatusHistoryIndex]);
                 // Same rule as the Intranet getter: only 1 counts as true.
                 if (intranetIndex >= 0 && row[intranetIndex] != null && !(row[intranetIndex] is DBNull))
-                    info.Intranet = Convert.ToInt32(row[intranetIndex]) == 1 ? true : false;
+                    info.Intranet = Convert.ToInt32(row[intranetIndex]) == 1;
                 if (showLunchTimesIndex >= 0 && row[showLunchTimesIndex] != null && !(row[showLunchTimesIndex] is DBNull))
                     info.showLunchTimes = Convert.ToInt32(row[showLunchTimesIndex]);
                 if (disableCalendarSyncIndex >= 0 && row[disableCalendarSyncIndex] != null && !(row[disableCalendarSyncIndex] is DBNull))
