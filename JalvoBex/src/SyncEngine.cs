@@ -481,7 +481,7 @@ namespace JalvoBex
         {
             var SqlCommandsTask = new List<string>();
             Compare2Lists<T> binList = new Compare2Lists<T>();
-            List<T> localItems = new List<T>();
+            List<T> localItems;
             // T is created with its parameterless constructor and used as both comparers. A type
             // missing IComparer<T> or IEqualityComparer fails the cast at runtime.
             var Comparer = Activator.CreateInstance<T>();
